@@ -16,7 +16,6 @@ using IS.GTNExpert.UI.Common.Common;
 using IS.GTNExpert.UI.Common.Common.PrintingReports;
 using IS.GTNExpert.UI.Common.ViewModels;
 using IS.GTNExpert.UI.NSI.Views;
-using IS.GTNExpert.UI.Stealing.Common;
 using IS.GTNExpert.UI.Stealing.Views;
 
 namespace IS.GTNExpert.UI.Stealing.ViewModels
