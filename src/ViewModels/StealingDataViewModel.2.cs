@@ -25,7 +25,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
 
             // получаем ссылку на приложение
             var excelObject =
-                (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                new Microsoft.Office.Interop.Excel.Application();
 
             // создаём пока пустую ссылку на книгу
             Microsoft.Office.Interop.Excel.Workbook excelBook = null;
