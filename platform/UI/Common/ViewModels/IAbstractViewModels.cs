@@ -12,6 +12,9 @@ namespace IS.GTNExpert.UI.Common.ViewModels
 
         /// <summary>The tool bars built by CreateToolBar.</summary>
         ObservableCollection<BarModel> Bars { get; }
+
+        /// <summary>Builds the tool bars anew (Bars.Clear(); CreateToolBar()); the data form calls it once the view model is made.</summary>
+        void InitToolBar();
     }
 
     public interface IAbstractDataViewModel<T> : IAbstractDataViewModel
