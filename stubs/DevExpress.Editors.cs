@@ -672,8 +672,10 @@ namespace DevExpress.XtraEditors
             {
                 var b = new Button
                 {
-                    Text = button.Kind == ButtonPredefines.Combo ? "▾" : button.Kind == ButtonPredefines.Plus ? "+" : "…",
+                    Text = button.Kind == ButtonPredefines.Combo ? "v" : button.Kind == ButtonPredefines.Plus ? "+" : "...",
                     Width = 22,
+                    Padding = Padding.Empty,
+                    Font = new Font(FontFamily.GenericSansSerif, 7f),
                     Dock = DockStyle.Right,
                     TabStop = false,
                     Enabled = !IsEditorReadOnly,
