@@ -14,7 +14,7 @@ namespace IS.GTNExpert.UI.Common.ViewModels
     /// <summary>
     /// The view model of an edit form: one record (Model) loaded or created through its DAO over a unit of work of its own.
     /// </summary>
-    public abstract class AbstractEditViewModel<T, TDAO, TView> : IAbstractEditViewModel<T>
+    public abstract class AbstractEditViewModel<T, TDAO, TView> : IAbstractEditViewModel<T>, IDisposable
         where T : DomainObject
         where TDAO : BaseDAO<T>
         where TView : class
@@ -119,6 +119,12 @@ namespace IS.GTNExpert.UI.Common.ViewModels
                 form.DialogResult = DialogResult.OK;
             else if (editView != null)
                 editView.Close();
+        }
+
+        /// <summary>Closes the unit of work (the edit form does it once it is closed).</summary>
+        public void Dispose()
+        {
+            _context.Dispose();
         }
 
         protected void OnPropertyChanged<TP>(Expression<Func<TP>> property)

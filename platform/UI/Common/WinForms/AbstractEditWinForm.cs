@@ -25,6 +25,9 @@ namespace IS.GTNExpert.UI.Common.WinForms
             var result = ShowDialog();
             if (action != null)
                 action(result == DialogResult.OK ? _viewModel.Model : null);
+            var disposable = _viewModel as IDisposable;
+            if (disposable != null)
+                disposable.Dispose();
         }
 
         public MessageBoxResult ShowMessage(string message, MessageBoxButton button, MessageBoxImage image)
