@@ -205,7 +205,9 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                 // закрываем Excel
                 excelObject.Quit();
                 // убираем его из памяти
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelObject);
+                // (only a real COM object is released: Mono has no COM, and the Excel stand-in is a managed object)
+                if (System.Runtime.InteropServices.Marshal.IsComObject(excelObject))
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(excelObject);
             }
         }
     }

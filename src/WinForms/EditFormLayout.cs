@@ -76,8 +76,8 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
         {
             foreach (var editor in _editors)
             {
-                if (editor is TextEdit)
-                    ((TextEdit)editor).Properties.ReadOnly = readOnly;
+                if (editor is BaseEdit)
+                    ((BaseEdit)editor).Properties.ReadOnly = readOnly;
                 else if (!(editor is Label || editor is LabelControl))
                     editor.Enabled = !readOnly;
             }

@@ -87,8 +87,6 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
                 if (_editViewModel != null && !ceDeposited.Checked && _editViewModel.Model.DepositedCertificateIssueDate != null)
                     _editViewModel.ClearDepositedCertificateIssueDate();
             };
-            // A changed term re-adds the article so the collection recounts the total.
-            gvArticles.CellEndEdit += (s, e) => RecountMonths();
 
             editFormButtonsControl1.Dock = DockStyle.Bottom;
             Controls.Add(layout);
@@ -146,7 +144,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
 
         private void AddArticle()
         {
-            _editViewModel.GibddDeprivationArticleObservableCollection.AddNew();
+            _editViewModel.GibddDeprivationArticleObservableCollection.Add();
             RefreshArticles();
         }
 
@@ -154,16 +152,8 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
         {
             var article = articleBindingSource.Current as GibddDeprivationArticle;
             if (article == null) return;
-            _editViewModel.GibddDeprivationArticleObservableCollection.Remove(article);
-            RefreshArticles();
-        }
-
-        private void RecountMonths()
-        {
-            var article = articleBindingSource.Current as GibddDeprivationArticle;
-            if (article == null) return;
-            _editViewModel.GibddDeprivationArticleObservableCollection.Remove(article);
-            _editViewModel.GibddDeprivationArticleObservableCollection.Add(article);
+            var articles = _editViewModel.GibddDeprivationArticleObservableCollection;
+            articles.Remove(articles.First(x => x.Model == article));
             RefreshArticles();
         }
     }

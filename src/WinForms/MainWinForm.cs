@@ -34,13 +34,13 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
 
         private void Open<T>(AbstractDataWinForm<T> form)
         {
-            form.MdiParent = this;
+            // Execute makes the form a child of MdiManager.MainForm and shows it.
             form.Execute();
         }
 
-        private static void OpenCarInfo(CarView car)
+        private static void OpenCarInfo(long carId)
         {
-            new CarInfoWinForm().Execute(ExecuteType.View, car);
+            new CarInfoWinForm().Execute(ExecuteType.View, new CarView { Id = carId });
         }
     }
 }
