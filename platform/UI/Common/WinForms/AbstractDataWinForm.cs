@@ -12,7 +12,7 @@ namespace IS.GTNExpert.UI.Common.WinForms
     /// A register list, opened as a child of the main window; its view model is made when the form is executed.
     /// The deriving forms implement IDataView of their records (EditForm); the rest of it is here.
     /// </summary>
-    public abstract class AbstractDataWinForm<T> : AbstractWinForm, IExecutableDataForm where T : class
+    public abstract class AbstractDataWinForm<T> : AbstractWinForm, IExecutableDataForm
     {
         protected IAbstractDataViewModel<T> _viewModel;
 

@@ -9,7 +9,7 @@ namespace IS.GTNExpert.UI.Common.WinForms
     /// <summary>
     /// A modal edit form of one record; its view model is made when the form is executed.
     /// </summary>
-    public abstract class AbstractEditWinForm<T> : AbstractWinForm, IEditView, IExecutableForm<T> where T : class
+    public abstract class AbstractEditWinForm<T> : AbstractWinForm, IEditView, IExecutableForm<T>
     {
         protected IAbstractEditViewModel<T> _viewModel;
 
@@ -24,7 +24,7 @@ namespace IS.GTNExpert.UI.Common.WinForms
             _viewModel = CreateEditViewModel(executeType, item, properties);
             var result = ShowDialog();
             if (action != null)
-                action(result == DialogResult.OK ? _viewModel.Model : null);
+                action(result == DialogResult.OK ? _viewModel.Model : default(T));
             var disposable = _viewModel as IDisposable;
             if (disposable != null)
                 disposable.Dispose();
