@@ -149,11 +149,11 @@ namespace IS.GTNExpert.DAL.Stealing
         // Property of the record -> its column (the same in carview and stealing) and its name in messages.
         private static readonly Dictionary<string, Tuple<string, string>> Numbers = new Dictionary<string, Tuple<string, string>>
         {
-            { "WorkNumber", Tuple.Create("worknumber", "заводским номером") },
-            { "TransmissionNumber", Tuple.Create("transmissionnumber", "номером КПП") },
-            { "EngineNumber", Tuple.Create("enginenumber", "номером двигателя") },
-            { "MainAxleNumber", Tuple.Create("mainaxlenumber", "номером основного ведущего моста") },
-            { "VIN", Tuple.Create("vin", "VIN") }
+            { "WorkNumber", Tuple.Create("worknumber", "таким заводским номером") },
+            { "TransmissionNumber", Tuple.Create("transmissionnumber", "таким номером КПП") },
+            { "EngineNumber", Tuple.Create("enginenumber", "таким номером двигателя") },
+            { "MainAxleNumber", Tuple.Create("mainaxlenumber", "таким номером основного ведущего моста") },
+            { "VIN", Tuple.Create("vin", "таким VIN") }
         };
 
         /// <summary>
@@ -179,20 +179,20 @@ namespace IS.GTNExpert.DAL.Stealing
             if (propertyName == "VIN")
             {
                 var value = Normalize(stealing.VIN);
-                return value == "" ? null : Find(stealing, "upper(trim({0})) = @value", "vin", "VIN", new { value, id = stealing.Id }, out message);
+                return value == "" ? null : Find(stealing, "upper(trim({0})) = @value", "vin", "таким VIN", new { value, id = stealing.Id }, out message);
             }
             if (propertyName == "PsmSerie" || propertyName == "PsmNumber")
             {
                 if (Normalize(stealing.PsmSerie) == "" || !stealing.PsmNumber.HasValue)
                     return null;
-                return Find(stealing, "upper(trim(psmserie)) = @serie AND psmnumber = @number", null, "серией и номером ПСМ",
+                return Find(stealing, "upper(trim(psmserie)) = @serie AND psmnumber = @number", null, "такими серией и номером ПСМ",
                     new { serie = Normalize(stealing.PsmSerie), number = stealing.PsmNumber, id = stealing.Id }, out message);
             }
             if (propertyName == "SvrSerie" || propertyName == "SvrNumber")
             {
                 if (Normalize(stealing.SvrSerie) == "" || !stealing.SvrNumber.HasValue)
                     return null;
-                return Find(stealing, "upper(trim(svrserie)) = @serie AND svrnumber = @number", null, "серией и номером СВР",
+                return Find(stealing, "upper(trim(svrserie)) = @serie AND svrnumber = @number", null, "такими серией и номером СВР",
                     new { serie = Normalize(stealing.SvrSerie), number = stealing.SvrNumber, id = stealing.Id }, out message);
             }
             return null;
@@ -205,15 +205,15 @@ namespace IS.GTNExpert.DAL.Stealing
             var car = QueryRows<CarView>("SELECT * FROM carview WHERE isactive AND " + where + " ORDER BY id DESC LIMIT 1", param).FirstOrDefault();
             if (car != null)
             {
-                message = string.Format("Найдена зарегистрированная машина с таким {0}: {1} {2}, ГРЗ {3}, владелец {4}.{5}Открыть сведения о машине?",
-                    what, car.Mark, car.Name, car.GrzFull, car.OwnerName, Environment.NewLine);
+                message = string.Format("Найдена зарегистрированная машина с {0}: {1}, ГРЗ {2}, владелец {3}.{4}Открыть сведения о машине?",
+                    what, (car.Mark + " " + car.Name).Trim(), car.GrzFull, car.OwnerName, Environment.NewLine);
                 return car;
             }
             var theft = Query("SELECT * FROM stealing WHERE id <> @id AND " + where + " ORDER BY id LIMIT 1", param).FirstOrDefault();
             if (theft != null)
             {
-                message = string.Format("В реестре угона уже есть запись с таким {0}: {1} {2}, дата угона {3:dd.MM.yyyy}.{4}Открыть запись?",
-                    what, theft.Mark, theft.CarName, theft.DateStealing, Environment.NewLine);
+                message = string.Format("В реестре угона уже есть запись с {0}: {1}, дата угона {2:dd.MM.yyyy}.{3}Открыть запись?",
+                    what, (theft.Mark + " " + theft.CarName).Trim(), theft.DateStealing, Environment.NewLine);
                 return theft;
             }
             message = null;

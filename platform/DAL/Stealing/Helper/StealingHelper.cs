@@ -14,8 +14,8 @@ namespace IS.GTNExpert.DAL.Stealing.Helper
             foreach (var item in list)
             {
                 text.Append(Environment.NewLine).Append(Environment.NewLine);
-                text.AppendFormat("Инспекция № {0}; дата угона: {1:dd.MM.yyyy}; {2} {3}", item.InspectorateCode, item.DateStealing,
-                    item.Mark, item.CarName);
+                text.AppendFormat("Инспекция № {0}; дата угона: {1:dd.MM.yyyy}; {2}", item.InspectorateCode, item.DateStealing,
+                    (item.Mark + " " + item.CarName).Trim());
                 if (!string.IsNullOrEmpty(item.GrzNumber))
                     text.Append("; ГРЗ: ").Append(item.GrzNumber);
                 if (!string.IsNullOrEmpty(item.VIN))
