@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using IS.GTNExpert.Core.Data;
 using IS.GTNExpert.Platform.Core.Data.Enum;
@@ -8,22 +7,10 @@ using IS.GTNExpert.UI.Common.ViewModels;
 namespace IS.GTNExpert.UI.NSI.WinForms
 {
     /// <summary>
-    /// Сведения о зарегистрированной машине (только просмотр): все простые поля CarView с русскими подписями.
+    /// Сведения о зарегистрированной машине (только просмотр).
     /// </summary>
     public class CarInfoWinForm : Form, IExecutableForm<CarView>
     {
-        private static readonly Dictionary<string, string> Captions = new Dictionary<string, string>
-        {
-            { "Name", "Наименование" }, { "CarName", "Наименование" }, { "Mark", "Марка" }, { "MarkName", "Марка" },
-            { "IssueYear", "Год выпуска" }, { "VIN", "VIN" }, { "WorkNumber", "Заводской номер" },
-            { "EngineNumber", "Номер двигателя" }, { "TransmissionNumber", "Номер КПП" },
-            { "MainAxleNumber", "Номер основного ведущего моста" }, { "OtherAxleNumber", "Номер иного моста" },
-            { "Color", "Цвет" }, { "GrzNumber", "Гос. рег. знак" }, { "GrzSerie", "Серия ГРЗ" },
-            { "RegistrationDate", "Дата регистрации" }, { "OwnerName", "Владелец" }, { "PersonName", "Владелец" },
-            { "OwnerAddress", "Адрес владельца" }, { "PsmSerie", "Серия ПСМ" }, { "PsmNumber", "Номер ПСМ" },
-            { "SvrSerie", "Серия СВР" }, { "SvrNumber", "Номер СВР" }, { "InspectorateName", "Инспекция" }
-        };
-
         public void Execute(ExecuteType executeType, CarView item, AfterExecuteAction<CarView> action = null, params object[] properties)
         {
             if (item == null)
@@ -36,16 +23,22 @@ namespace IS.GTNExpert.UI.NSI.WinForms
             var table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, AutoScroll = true, Padding = new Padding(6) };
             table.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-            foreach (var property in item.GetType().GetProperties())
+            Func<DateTime?, string> date = d => d.HasValue ? d.Value.ToString("dd.MM.yyyy") : "";
+            var fields = new[]
             {
-                var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-                if (property.Name == "Id" || property.Name.EndsWith("_Id") || property.GetIndexParameters().Length > 0
-                    || !(type.IsPrimitive || type == typeof(string) || type == typeof(DateTime) || type == typeof(decimal)))
-                    continue;
-                var value = property.GetValue(item, null);
-                string caption;
-                table.Controls.Add(new Label { Text = Captions.TryGetValue(property.Name, out caption) ? caption : property.Name, AutoSize = true, Anchor = AnchorStyles.Left }, 0, table.RowCount);
-                table.Controls.Add(new TextBox { ReadOnly = true, Dock = DockStyle.Fill, Text = value is DateTime ? ((DateTime)value).ToString("dd.MM.yyyy") : Convert.ToString(value) }, 1, table.RowCount);
+                new[] { "Наименование", item.Name }, new[] { "Марка", item.Mark }, new[] { "Год выпуска", Convert.ToString(item.IssueYear) },
+                new[] { "VIN", item.VIN }, new[] { "Цвет", item.Color }, new[] { "Заводской номер", item.WorkNumber },
+                new[] { "Номер двигателя", item.EngineNumber }, new[] { "Номер КПП", item.TransmissionNumber },
+                new[] { "Номер основного ведущего моста", item.MainAxleNumber }, new[] { "Номера иных мостов", item.OtherAxleNumbers },
+                new[] { "Гос. рег. знак", item.GrzFull }, new[] { "СВР", item.SvrSerie + " " + item.SvrNumber },
+                new[] { "ПСМ", item.PsmSerie + " " + item.PsmNumber }, new[] { "Владелец", item.OwnerName },
+                new[] { "Адрес владельца", item.OwnerAddress }, new[] { "Дата регистрации", date(item.RegistrationDate) },
+                new[] { "Состоит на учёте", item.IsActive ? "да" : "нет" }, new[] { "Инспекция", item.InspectorateName }
+            };
+            foreach (var field in fields)
+            {
+                table.Controls.Add(new Label { Text = field[0], AutoSize = true, Anchor = AnchorStyles.Left }, 0, table.RowCount);
+                table.Controls.Add(new TextBox { ReadOnly = true, Dock = DockStyle.Fill, Text = field[1] ?? "" }, 1, table.RowCount);
                 table.RowCount++;
             }
 

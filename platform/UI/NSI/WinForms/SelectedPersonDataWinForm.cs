@@ -67,7 +67,7 @@ namespace IS.GTNExpert.UI.NSI.WinForms
         }
 
         /// <summary>
-        /// Загружает лиц выбранного вида. Физическое лицо - запись с фамилией, юридическое - без неё.
+        /// Загружает лиц выбранного вида. 
         /// </summary>
         private void LoadPersons(object[] properties)
         {
@@ -79,7 +79,7 @@ namespace IS.GTNExpert.UI.NSI.WinForms
             using (var unitOfWork = new UnitOfWork())
             {
                 persons = new PersonViewDAO(unitOfWork).GetAll()
-                    .Where(p => string.IsNullOrWhiteSpace(p.Surname) != physical)
+                    .Where(p => p.IsPhysical == physical)
                     .Where(p => kind != WorkOnLinePersonTypeEnum.FromInspectorate || p.Inspectorate_Id == Current.Inspectorate_Id)
                     .OrderBy(p => FullName(p))
                     .ToList();
@@ -105,7 +105,7 @@ namespace IS.GTNExpert.UI.NSI.WinForms
 
         private static string FullName(PersonView p)
         {
-            return string.IsNullOrWhiteSpace(p.Surname)
+            return !p.IsPhysical
                 ? p.Name ?? ""
                 : string.Join(" ", new[] { p.Surname, p.Firstname, p.Middlename }.Where(x => !string.IsNullOrWhiteSpace(x)));
         }

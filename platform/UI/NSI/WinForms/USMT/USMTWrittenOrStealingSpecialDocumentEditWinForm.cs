@@ -1,17 +1,11 @@
-using System;
-using IS.GTNExpert.Core.Data;
 using IS.GTNExpert.DAL.Common;
-using IS.GTNExpert.DAL.SpecialDocument;
 using IS.GTNExpert.DAL.Stealing;
 using IS.GTNExpert.Platform.Core.Data;
 using IS.GTNExpert.Platform.DAL.Common;
 
 namespace IS.GTNExpert.UI.NSI.WinForms.USMT
 {
-    /// <summary>
-    /// Запрос на включение в реестр МСХ: списанная или похищенная спецпродукция, по диапазону из реестра похищенной/утраченной спецпродукции.
-    /// </summary>
-    public class USMTWrittenOrStealingSpecialDocumentEditWinForm : USMTRequestEditWinForm<USMTWrittenOrStealingSpecialDocument>
+    public class USMTWrittenOrStealingSpecialDocumentEditWinForm : USMTSpecialDocumentRequestEditWinForm<USMTWrittenOrStealingSpecialDocument>
     {
         public USMTWrittenOrStealingSpecialDocumentEditWinForm()
             : base("Запрос на включение в реестр МСХ: списанная или похищенная спецпродукция")
@@ -21,34 +15,6 @@ namespace IS.GTNExpert.UI.NSI.WinForms.USMT
         protected override BaseDAO<USMTWrittenOrStealingSpecialDocument> CreateDAO(UnitOfWork unitOfWork)
         {
             return new USMTWrittenOrStealingSpecialDocumentDAO(unitOfWork);
-        }
-
-        protected override void Prefill(object source)
-        {
-            var document = source as StealingSpecialDocument;
-            Model.RequestDate = DateTime.Today;
-            Model.Inspectorate_Id = Current.Inspectorate_Id;
-            if (document == null)
-                return;
-            Model.StealingSpecialDocument_Id = document.Id;
-            Model.Subtype_Id = document.Subtype == null ? (long?)null : document.Subtype.Id;
-            Model.Serie = document.Serie;
-            Model.StartNumber = document.StartNumber;
-            Model.EndNumber = document.EndNumber;
-            Model.DateStealing = document.DateStealing;
-            Model.Note = document.Note;
-        }
-
-        protected override void AddFields()
-        {
-            var subtype = Model.Subtype_Id.HasValue ? new SubtypeDAO(UnitOfWork).GetById(Model.Subtype_Id.Value) : null;
-            AddField("Дата запроса", "RequestDate", "dd.MM.yyyy");
-            AddCaption("Вид спецпродукции", subtype == null ? "" : subtype.Name);
-            AddField("Серия", "Serie");
-            AddField("Номер с", "StartNumber");
-            AddField("Номер по", "EndNumber");
-            AddField("Дата хищения (утраты)", "DateStealing", "dd.MM.yyyy");
-            AddField("Примечание", "Note", null, true);
         }
     }
 }
