@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using IS.GTNExpert.Core.Data;
-using IS.GTNExpert.Core.Data.Registration;
 using IS.GTNExpert.DAL.NSI;
 using IS.GTNExpert.DAL.Stealing;
 using IS.GTNExpert.Platform.Core.Data;
@@ -10,7 +9,6 @@ using IS.GTNExpert.Platform.DAL.Common;
 using IS.GTNExpert.UI.Common.ViewModels.Controls;
 using IS.GTNExpert.UI.Common.ViewModels;
 using IS.GTNExpert.UI.Stealing.Views;
-using IS.GTNExpert.UI.Common.ViewModels.Services;
 using System;
 
 

@@ -4,7 +4,6 @@ using System.Windows.Data;
 using DevExpress.Utils;
 using IS.GTNExpert.Core.Data;
 using IS.GTNExpert.DAL.NSI;
-using IS.GTNExpert.DAL.Registration;
 using IS.GTNExpert.DAL.Stealing;
 using IS.GTNExpert.Platform.Core.Data;
 using IS.GTNExpert.Platform.DAL.Common;

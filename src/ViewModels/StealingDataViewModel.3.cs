@@ -32,7 +32,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
             List<Core.Data.Stealing> stealings = m_DAO.GetActual();
 
             //дополнительно проверим инспекцию
-            stealings = stealings.Where(e => e.Inspectorate.Id != Current.Inspectorate.Id).ToList();
+            stealings = stealings.Where(e => e.Inspectorate.Id == Current.Inspectorate.Id).ToList();
 
             // Sorting by Id gives the list a fixed order no matter how GetActual returns the
             // records.

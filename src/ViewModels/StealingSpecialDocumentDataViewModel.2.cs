@@ -4,18 +4,12 @@ using System.Windows;
 using IS.GTNExpert.Core.Data;
 using IS.GTNExpert.DAL.Certificate;
 using IS.GTNExpert.DAL.Common;
-using IS.GTNExpert.DAL.Registration;
 using IS.GTNExpert.DAL.Stealing;
-using IS.GTNExpert.Platform.BLL.Filters;
 using IS.GTNExpert.Platform.Common;
 using IS.GTNExpert.Platform.Core.Data;
 using IS.GTNExpert.Platform.DAL.Common;
 using IS.GTNExpert.UI.Common;
-using IS.GTNExpert.UI.Common.Action;
-using IS.GTNExpert.UI.Common.Common;
-using IS.GTNExpert.UI.Common.Common.PrintingReports;
 using IS.GTNExpert.UI.Common.ViewModels;
-using IS.GTNExpert.UI.NSI.Views;
 using IS.GTNExpert.UI.Stealing.Views;
 
 namespace IS.GTNExpert.UI.Stealing.ViewModels

@@ -3,11 +3,8 @@ using IS.GTNExpert.UI.Common.ViewModels.Controls;
 
 using IS.GTNExpert.Core.Data;
 using IS.GTNExpert.DAL.Stealing;
-using IS.GTNExpert.DAL.Registration;
 using IS.GTNExpert.Platform.Core.Data;
 using IS.GTNExpert.UI.Stealing.Views;
-using IS.GTNExpert.UI.Common.Infrastructure;
-using IS.GTNExpert.UI.Common.Views;
 using IS.GTNExpert.UI.Stealing.Infrastructure;
 using IS.GTNExpert.Platform.BLL;
 using IS.GTNExpert.Platform.DAL.Common;
@@ -16,7 +13,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Windows.Data;
-using ViewBase = IS.GTNExpert.Platform.Common.View;
 
 
 namespace IS.GTNExpert.UI.Stealing.ViewModels

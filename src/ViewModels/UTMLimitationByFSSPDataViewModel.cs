@@ -7,7 +7,6 @@ using IS.GTNExpert.DAL.Stealing;
 using IS.GTNExpert.Platform.Common;
 using IS.GTNExpert.Platform.Core.Data;
 using IS.GTNExpert.Platform.Core.Data.Enum;
-using IS.GTNExpert.Platform.Core.Data.Infrastructure.ParamQuery;
 using IS.GTNExpert.Platform.DAL.Common;
 using IS.GTNExpert.UI.Common.ViewModels;
 using IS.GTNExpert.UI.Common.ViewModels.Controls;

@@ -1,5 +1,4 @@
 using IS.GTNExpert.Core.Data;
-using IS.GTNExpert.Core.Data.Infrastructure.VisualData;
 using IS.GTNExpert.UI.Common.ViewModels;
 using Microsoft.Office.Interop.Excel;
 

@@ -1,7 +1,6 @@
 #region
 
 using IS.GTNExpert.Core.Data;
-using IS.GTNExpert.UI.Common.Presenters;
 using IS.GTNExpert.UI.Common.WinForms;
 
 #endregion

@@ -10,7 +10,6 @@ using IS.GTNExpert.UI.NSI.WinForms;
 using IS.GTNExpert.UI.Stealing.ViewModels;
 using IS.GTNExpert.UI.Stealing.Views;
 
-using IS.GTNExpert.UI.NSI.Views;
 using IS.GTNExpert.UI.Common.WinControls;
 
 
