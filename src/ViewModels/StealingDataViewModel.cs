@@ -175,10 +175,9 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
         }
         protected override void AskAndDeleteWithCheck()
         {
-            // This calls the base AskAndDelete, not the override above, so the marks and
-            // inspectorate check are bypassed; the marks are then cleared on every row whatever
-            // the base did.
-            base.AskAndDelete();
+            // The override above deletes the marked rows (or the selected one) with the
+            // inspectorate check; the marks are then cleared on every row.
+            AskAndDelete();
             ClearSelectToDelete();
         }
 
