@@ -18,7 +18,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
             return column;
         }
 
-        public static void Build(Form form, DataBarManager bmData, DataGridControl gcData, DataGridView gvData, bool withDeleteTick, params GridColumn[] columns)
+        public static void Build(Form form, DataBarManager bmData, DataGridControl gcData, IS.GTNExpert.UI.Common.WinControls.DataGridView gvData, bool withDeleteTick, params GridColumn[] columns)
         {
             form.SuspendLayout();
             var bar = new Bar { BarName = "Tools", DockCol = 0, DockRow = 0, DockStyle = BarDockStyle.Top, Text = "Tools" };

@@ -29,7 +29,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
         private readonly CurrentDateEdit deDeliveryDate = new CurrentDateEdit();
         private readonly CheckEdit ceDeposited = new CheckEdit();
         private readonly CurrentDateEdit deDepositedDate = new CurrentDateEdit();
-        private readonly DataGridView gvArticles = new DataGridView();
+        private readonly System.Windows.Forms.DataGridView gvArticles = new System.Windows.Forms.DataGridView();
         private readonly Button btnSelectOwner = new Button { Text = "Выбрать владельца...", AutoSize = true };
         private readonly Button btnAddArticle = new Button { Text = "Добавить статью", AutoSize = true };
         private readonly Button btnRemoveArticle = new Button { Text = "Удалить статью", AutoSize = true };

@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
 using IS.GTNExpert.Core.Data;
+using IS.GTNExpert.DAL.Common;
+using IS.GTNExpert.Platform.DAL.Common;
 using IS.GTNExpert.Platform.Core.Data.Enum;
 using IS.GTNExpert.UI.Common.WinForms;
 using IS.GTNExpert.UI.NSI.WinForms;
@@ -40,7 +42,18 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
 
         private static void OpenCarInfo(long carId)
         {
-            new CarInfoWinForm().Execute(ExecuteType.View, new CarView { Id = carId });
+            CarView car;
+            using (var unitOfWork = new UnitOfWork(false))
+            {
+                car = new CarViewDAO(unitOfWork).GetById(carId);
+            }
+            new CarInfoWinForm().Execute(ExecuteType.View, car);
+        }
+
+        /// <summary>The registered cars (SQL view carview), read by id.</summary>
+        private class CarViewDAO : BaseDAO<CarView>
+        {
+            public CarViewDAO(UnitOfWorkBase unitOfWork) : base(unitOfWork) { }
         }
     }
 }
