@@ -4,6 +4,7 @@ using IS.GTNExpert.DAL.Common;
 using IS.GTNExpert.Platform.Core.Data;
 using IS.GTNExpert.Platform.Core.Data.Enum;
 using IS.GTNExpert.Platform.DAL.Common;
+using IS.GTNExpert.UI.Common;
 using IS.GTNExpert.UI.Common.ViewModels;
 
 namespace IS.GTNExpert.UI.NSI.WinForms.USMT
@@ -88,8 +89,15 @@ namespace IS.GTNExpert.UI.NSI.WinForms.USMT
                 if (ShowDialog() == DialogResult.OK && !readOnly)
                 {
                     ValidateChildren();
-                    UnitOfWork.SaveChanges();
-                    saved = Model;
+                    try
+                    {
+                        UnitOfWork.SaveChanges();
+                        saved = Model;
+                    }
+                    catch (Exception ex)
+                    {
+                        MdiManager.ShowMessage("Ошибка при сохранении запроса", ex);
+                    }
                 }
                 if (action != null)
                     action(saved);
