@@ -20,8 +20,13 @@ namespace IS.GTNExpert.UI.Common
             get { return MainForm != null && !string.IsNullOrEmpty(MainForm.Text) ? MainForm.Text : "Сообщение"; }
         }
 
+        /// <summary>Where the messages go instead of WinForms' MessageBox when set (a test answers them itself).</summary>
+        public static Func<string, string, MessageBoxButton, MessageBoxImage, MessageBoxResult> ShowMessageHandler { get; set; }
+
         public static MessageBoxResult ShowMessage(string message, string caption, MessageBoxButton button, MessageBoxImage image)
         {
+            if (ShowMessageHandler != null)
+                return ShowMessageHandler(message, caption, button, image);
             var result = System.Windows.Forms.MessageBox.Show(message, caption, Map<MessageBoxButtons>(button), Map<MessageBoxIcon>(image));
             return Map<MessageBoxResult>(result);
         }
