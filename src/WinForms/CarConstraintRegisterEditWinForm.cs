@@ -41,7 +41,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
             car.Add(layout, modelBindingSource, viewModelBindingSource);
             layout.Add("Дата ограничения", new CurrentDateEdit(), modelBindingSource, "DateConstraint");
             layout.Add("Дата снятия", new CurrentDateEdit(), modelBindingSource, "DateRemoval");
-            layout.Add("Примечание", new MemoEdit { Height = 50 }, modelBindingSource, "Note", 2);
+            layout.Add("Примечание", new MemoEdit(), modelBindingSource, "Note", 2);
             editFormButtonsControl1.Dock = DockStyle.Bottom;
             Controls.Add(layout);
             Controls.Add(editFormButtonsControl1);

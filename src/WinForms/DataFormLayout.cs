@@ -22,10 +22,10 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
         {
             form.SuspendLayout();
             var bar = new Bar { BarName = "Tools", DockCol = 0, DockRow = 0, DockStyle = BarDockStyle.Top, Text = "Tools" };
-            var top = new BarDockControl { CausesValidation = false, Dock = DockStyle.Top };
-            var bottom = new BarDockControl { CausesValidation = false, Dock = DockStyle.Bottom };
-            var left = new BarDockControl { CausesValidation = false, Dock = DockStyle.Left };
-            var right = new BarDockControl { CausesValidation = false, Dock = DockStyle.Right };
+            var top = new BarDockControl { CausesValidation = false, Dock = DockStyle.Top, Size = new System.Drawing.Size(900, 29) };
+            var bottom = new BarDockControl { CausesValidation = false, Dock = DockStyle.Bottom, Size = new System.Drawing.Size(900, 0) };
+            var left = new BarDockControl { CausesValidation = false, Dock = DockStyle.Left, Size = new System.Drawing.Size(0, 530) };
+            var right = new BarDockControl { CausesValidation = false, Dock = DockStyle.Right, Size = new System.Drawing.Size(0, 530) };
             bmData.Bars.AddRange(new[] { bar });
             bmData.DockControls.Add(top);
             bmData.DockControls.Add(bottom);

@@ -39,6 +39,8 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
             int row = _cell / _pairs, column = (_cell % _pairs) * 2;
             var label = new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left, Margin = new Padding(3, 6, 3, 3) };
             editor.Anchor = AnchorStyles.Left | AnchorStyles.Right;
+            if (editor is DateEdit)
+                ((DateEdit)(Control)editor).Properties.Buttons.AddRange(new[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
             if (source != null && member != null)
                 editor.DataBindings.Add(new Binding(editor is Label || editor is LabelControl ? "Text" : "EditValue", source, member, true));
             if (RowCount <= row)

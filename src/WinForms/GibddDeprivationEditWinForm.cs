@@ -63,7 +63,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
             layout.Add("Изъятое УТМ выдано", ceDeposited, modelBindingSource, "IsDepositedCertificateIssued");
             layout.Add("Дата выдачи изъятого УТМ", deDepositedDate, modelBindingSource, "DepositedCertificateIssueDate");
             layout.NewRow();
-            layout.Add("Примечание", new MemoEdit { Height = 40 }, modelBindingSource, "Note", 3);
+            layout.Add("Примечание", new MemoEdit(), modelBindingSource, "Note", 3);
             layout.Add("Инспектор", new Label { AutoSize = true }, viewModelBindingSource, "InspectorName");
             layout.Add("Инспекция", new Label { AutoSize = true }, viewModelBindingSource, "InspectorateNumber");
             var printButtons = new FlowLayoutPanel { AutoSize = true };

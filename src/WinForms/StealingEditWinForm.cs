@@ -32,7 +32,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
             car.Add(layout, modelBindingSource, viewModelBindingSource);
             layout.Add("Дата угона", new CurrentDateEdit(), modelBindingSource, "DateStealing");
             layout.Add("Дата возврата", new CurrentDateEdit(), modelBindingSource, "DateReturn");
-            layout.Add("Примечание", new MemoEdit { Height = 50 }, modelBindingSource, "Note", 2);
+            layout.Add("Примечание", new MemoEdit(), modelBindingSource, "Note", 2);
             editFormButtonsControl1.Dock = DockStyle.Bottom;
             Controls.Add(layout);
             Controls.Add(editFormButtonsControl1);
