@@ -16,7 +16,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
     public partial class StealingSpecialDocumentDataViewModel : AbstractDataViewModel<StealingSpecialDocument, StealingSpecialDocumentDAO, IStealingSpecialDocumentDataView>
     {
         /// <summary>
-        /// Импорт хищения спецпродукции в формате ГТН Эксперт. Колонки шаблона StealingSpecialDocumentTemplate.xlsx
+        /// Импорт хищения спецпродукции в формате ГТН. Колонки шаблона StealingSpecialDocumentTemplate.xlsx
         /// (строка 1 - заголовок): A № п/п, B вид спецпродукции, C серия, D номер с, E номер по, F дата хищения,
         /// G регион, H примечание. Неизвестный вид пропускается, ошибка в серии, номерах или дате прерывает весь импорт.
         /// </summary>

@@ -17,7 +17,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
         public MainWinForm()
         {
             IsMdiContainer = true;
-            Text = "ГТН Эксперт — Реестры угона и ограничений";
+            Text = "Реестры угона и ограничений";
             WindowState = FormWindowState.Maximized;
             Size = new System.Drawing.Size(1200, 850);
 
