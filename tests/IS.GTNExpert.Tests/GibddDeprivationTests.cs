@@ -5,6 +5,8 @@ using System.Windows;
 using DocumentFormat.OpenXml.Packaging;
 using IS.GTNExpert.Core.Data;
 using IS.GTNExpert.Core.Data.Domain.Stealing.Views;
+using IS.GTNExpert.DAL.Common;
+using IS.GTNExpert.DAL.NSI;
 using IS.GTNExpert.Platform.Core.Data.Enum;
 using IS.GTNExpert.UI.Common.Helpers;
 using IS.GTNExpert.UI.Common.ViewModels;
@@ -19,7 +21,7 @@ namespace IS.GTNExpert.Tests
         public GibddView(DbTest test) : base(test) { }
     }
 
-    /// <summary>Stands in for the person list opened to choose one: hands back the person the test chose.</summary>
+    /// <summary>Stands in for the person list opened to choose one: hands back the row of the person the test chose.</summary>
     public class FakePersonList : IExecutableDataForm<PersonView>
     {
         public long? ChosenId;
@@ -30,7 +32,11 @@ namespace IS.GTNExpert.Tests
         {
             OpenedAs = executeType;
             Kind = properties.FirstOrDefault();
-            action(ChosenId == null ? null : new PersonView { Id = ChosenId.Value });
+            PersonView row = null;
+            if (ChosenId != null)
+                using (var unitOfWork = new UnitOfWork(false))
+                    row = new PersonViewDAO(unitOfWork).GetById(ChosenId.Value);
+            action(row);
         }
 
         public void Execute(DataFormExecuteType executeType, AfterExecuteActionList<PersonView> actionList, object[] properties, bool withList)
