@@ -76,7 +76,7 @@ namespace DevExpress.XtraBars
         public Control Form
         {
             get { return _form; }
-            set { _form = value; AttachBars(); }
+            set { _form = value; }
         }
 
         /// <summary>Puts every bar's tool strip into the top dock control (or the form's top).</summary>
@@ -85,7 +85,7 @@ namespace DevExpress.XtraBars
             if (_form == null)
                 return;
             var host = DockControls.FirstOrDefault(d => d.Dock == System.Windows.Forms.DockStyle.Top);
-            foreach (var bar in Bars.Where(b => b.ToolStrip.Parent == null))
+            foreach (var bar in Bars.Where(b => b.ToolStrip.Parent != (host ?? _form)))
             {
                 if (host != null)
                 {

@@ -541,7 +541,11 @@ namespace DevExpress.XtraEditors
             DataBindings.CollectionChanged += (s, e) =>
             {
                 if (e.Action == CollectionChangeAction.Add && e.Element is Binding binding)
+                {
                     binding.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
+                    // an empty editor gives the bound (nullable) property null, not DBNull
+                    binding.DataSourceNullValue = null;
+                }
             };
         }
 
