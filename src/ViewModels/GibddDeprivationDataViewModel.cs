@@ -169,7 +169,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
         private void AddPersonal()
         {
             // окно ввода данных новой операции
-            _view.EditForm.Execute(ExecuteType.View, null, item =>
+            _view.EditForm.Execute(ExecuteType.New, null, item =>
             {
                 if (item != null)
                 {
