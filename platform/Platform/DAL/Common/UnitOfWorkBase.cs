@@ -25,12 +25,7 @@ namespace IS.GTNExpert.Platform.DAL.Common
             get
             {
                 if (_connectionString == null)
-                {
-                    var setting = ConfigurationManager.ConnectionStrings["GTNExpert"];
-                    _connectionString = setting != null
-                        ? setting.ConnectionString
-                        : "Host=127.0.0.1;Port=5432;Database=gtnexpert;Username=gtn;Password=gtn";
-                }
+                    _connectionString = ConfigurationManager.ConnectionStrings["GTNExpert"].ConnectionString;
                 return _connectionString;
             }
             set { _connectionString = value; }
