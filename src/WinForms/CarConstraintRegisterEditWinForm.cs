@@ -64,7 +64,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
             cbConstraintType.DisplayMember = "Name";
             cbConstraintType.ValueMember = "Id";
             cbConstraintType.DataSource = constraintTypeBindingSource;
-            cbConstraintType.DataBindings.Add(new Binding("SelectedValue", modelBindingSource, "CarConstraintType_Id", true));
+            cbConstraintType.DataBindings.Add(new Binding("SelectedValue", modelBindingSource, "CarConstraintType_Id", true) { DataSourceNullValue = null });
             layout.SetReadOnly(viewModel.IsReadOnly);
             editFormButtonsControl1.ViewModel = viewModel;
             modelBindingSource.DataSource = viewModel.Model;
