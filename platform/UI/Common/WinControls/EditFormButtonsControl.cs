@@ -45,10 +45,11 @@ namespace IS.GTNExpert.UI.Common.WinControls
             }
         }
 
-        protected override void OnResize(EventArgs e)
+        // Placed at each layout, so that the buttons stay in view after the form's scaling and docking.
+        protected override void OnLayout(LayoutEventArgs e)
         {
-            base.OnResize(e);
             PlaceButtons();
+            base.OnLayout(e);
         }
 
         private void PlaceButtons()
