@@ -222,9 +222,9 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                 }
                 else
                 {
-                    // In this branch the two parts are joined with no space, so "XII АБ" becomes
-                    // "XIIАБ". The Latin-translation branch above keeps the space.
-                    checkedSerie = twoParts[0] + twoParts[1];
+                    // A Cyrillic second part is kept as is, with the space, as in the translation
+                    // branch above: "XII АБ" stays "XII АБ".
+                    checkedSerie = twoParts[0] + " " + twoParts[1];
                     return true;
                 }
 

@@ -220,6 +220,12 @@ namespace IS.GTNExpert.Tests
                          "Пропущены нераспознанные строки документа: 1", Messages.Last().Replace(Environment.NewLine, "\r\n"));
             Assert.Equal("35 АВ 1-3 2026-03-01|35 АВ 5-7 2026-03-01 Тверская прим|36 XII АВ 10-10 1990-01-01 НЕ УКАЗАНО", Documents());
             Assert.Equal(3, Rows<StealingSpecialDocument>(viewModel).Count);
+
+            // The same series typed in Cyrillic is the same record: already in the register.
+            view.ImportPath = Workbook(new[] { "1", "Государственный регистрационный знак", "XII АВ", "10", "", "01.01.1980" });
+            Command(viewModel, "Импорт хищения в формате ГТН Эксперт").Execute();
+            Assert.Contains("Из них уже имеется в базе хищения: 1", Messages.Last());
+            Assert.Equal(3, Count("stealingspecialdocument"));
         }
 
         [Fact]

@@ -2,13 +2,16 @@ using System.Collections.Generic;
 
 namespace IS.GTNExpert.Core.Data.Consts.Stealing
 {
-    /// <summary>The MSH register's kinds of special forms (StealingSpecialDocument.IsMSHLost).</summary>
+    /// <summary>
+    /// The MSH register's kinds of special forms (StealingSpecialDocument.IsMSHLost): the edit form's
+    /// combo binds its SelectedIndex to the mark, so the values are the indices of GetTypesDictionary().
+    /// </summary>
     public static class StealingSpecialDocumentMSHTypeConsts
     {
         /// <summary>Written off, lost or stolen blanks.</summary>
-        public const int Lost = 1;
+        public const int Lost = 0;
         /// <summary>Invalid documents (withdrawn, not to be used).</summary>
-        public const int Invalid = 2;
+        public const int Invalid = 1;
 
         public static Dictionary<int, string> GetTypesDictionary()
         {
