@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
 using IS.GTNExpert.Platform.Core.Data.Enum;
@@ -22,12 +25,45 @@ namespace IS.GTNExpert.UI.Common.WinForms
         public void Execute(ExecuteType executeType, T item, AfterExecuteAction<T> action = null, params object[] properties)
         {
             _viewModel = CreateEditViewModel(executeType, item, properties);
+            var unhook = ReadBindingsOnPropertyChanged(this);
             var result = ShowDialog();
+            unhook();
             if (action != null)
                 action(result == DialogResult.OK ? _viewModel.Model : default(T));
             var disposable = _viewModel as IDisposable;
             if (disposable != null)
                 disposable.Dispose();
+        }
+
+        /// <summary>
+        /// A BindingSource over one record does not pass the record's PropertyChanged on to the controls (Mono):
+        /// the controls bound to a property re-read it when the record or view model behind them raises it.
+        /// Gives the action that stops listening.
+        /// </summary>
+        private static Action ReadBindingsOnPropertyChanged(Control root)
+        {
+            Action unhook = () => { };
+            foreach (var bindings in AllControls(root).SelectMany(c => c.DataBindings.Cast<Binding>()).GroupBy(b => b.DataSource))
+            {
+                var source = (bindings.Key is BindingSource ? ((BindingSource)bindings.Key).DataSource : bindings.Key) as INotifyPropertyChanged;
+                if (source == null)
+                    continue;
+                var list = bindings.ToList();
+                PropertyChangedEventHandler handler = (s, e) =>
+                {
+                    foreach (var binding in list)
+                        if (string.IsNullOrEmpty(e.PropertyName) || binding.BindingMemberInfo.BindingMember.Split('.')[0] == e.PropertyName)
+                            binding.ReadValue();
+                };
+                source.PropertyChanged += handler;
+                unhook += () => source.PropertyChanged -= handler;
+            }
+            return unhook;
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
         }
 
         public MessageBoxResult ShowMessage(string message, MessageBoxButton button, MessageBoxImage image)
