@@ -1,5 +1,6 @@
 // Stand-in for DevExpress XtraLayout (not available here): LayoutControl keeps its controls where the designer
-// put them and adds each LayoutControlItem's caption (Text) to the left of its control. An item or group with
+// put them, fitted to its width (the designer's columns widen or narrow with it), and adds each
+// LayoutControlItem's caption (Text) to the left of its control. An item or group with
 // Visibility = Never is hidden with its controls, and the rows below move up into the space it leaves.
 // OptionsView.IsReadOnly makes every editor inside read-only.
 using System;
@@ -192,7 +193,8 @@ namespace DevExpress.XtraLayout
 
     public class LayoutControl : Control, IStyleController, ISupportInitialize
     {
-        private readonly Dictionary<Control, Point> _designLocations = new Dictionary<Control, Point>();
+        private readonly Dictionary<Control, Rectangle> _designBounds = new Dictionary<Control, Rectangle>();
+        private int _designWidth;
         private LayoutControlGroup _root;
 
         public LayoutControl()
@@ -249,16 +251,22 @@ namespace DevExpress.XtraLayout
                 if (item?.Control == null)
                     continue;
                 var control = item.Control;
-                Point design;
-                if (!_designLocations.TryGetValue(control, out design))
-                    _designLocations[control] = design = control.Location;
+                Rectangle design;
+                if (!_designBounds.TryGetValue(control, out design))
+                {
+                    if (_designBounds.Count == 0)
+                        _designWidth = Width;
+                    _designBounds[control] = design = control.Bounds;
+                }
+                // The columns are fitted to the width the layout has now.
+                double fit = _designWidth > 0 ? (double)Width / _designWidth : 1;
                 // Rows that only hidden items took are dropped: what lies below moves up.
                 int shift = 0;
                 for (int y = 0; y < Math.Min(leaf.Item2.Top, height); y++)
                     if (hiddenRows[y] && !visibleRows[y])
                         shift++;
                 control.Visible = leaf.Item3;
-                control.Location = new Point(design.X, design.Y - shift);
+                control.SetBounds((int)(design.X * fit), design.Y - shift, (int)(design.Width * fit), control.Height);
 
                 bool showCaption = leaf.Item3 && item.TextVisible && !string.IsNullOrEmpty(item.Text);
                 if (showCaption && item.Caption == null)
