@@ -30,12 +30,12 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
             // создаём пока пустую ссылку на книгу
             Microsoft.Office.Interop.Excel.Workbook excelBook = null;
 
+            //Показываем полосу прогресса
+            ImportProgressBarForm importProgressBarForm = new ImportProgressBarForm();
+
             try
             {
                 MdiManager.SetWaitCursor();
-                
-                //Показываем полосу прогресса
-                ImportProgressBarForm importProgressBarForm = new ImportProgressBarForm();
                 
                 //Открываем файл Excel только для чтения
                 excelBook = excelObject.Workbooks.Open(path, 0, true, 5, "", "", true, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "", true, false, 0, true, false, false);
@@ -198,6 +198,8 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
             {
                 // восстанавливаем выбранный для курсора пользовательский тип
                 MdiManager.SetDefaultCursor();
+                // a failed import leaves no progress window on screen
+                importProgressBarForm.Close();
 
                 // закрываем книгу без сохранения
                 if (excelBook != null)

@@ -111,7 +111,8 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
             layout.SetReadOnly(_editViewModel.IsReadOnly);
             gvArticles.ReadOnly = _editViewModel.IsReadOnly;
             btnSelectOwner.Enabled = btnAddArticle.Enabled = btnRemoveArticle.Enabled = !_editViewModel.IsReadOnly;
-            btnPrintPerson.Enabled = btnPrintGibdd.Enabled = true;
+            // The notices print in every mode: their panel stays enabled on a read-only layout.
+            btnPrintPerson.Parent.Enabled = btnPrintPerson.Enabled = btnPrintGibdd.Enabled = true;
             editFormButtonsControl1.ViewModel = _editViewModel;
             modelBindingSource.DataSource = _editViewModel.Model;
             viewModelBindingSource.DataSource = _editViewModel;

@@ -118,7 +118,7 @@ namespace IS.GTNExpert.UI.Common.ViewModels
         {
             get
             {
-                return new MyParentCommand(MyParentCommandType.Edit, Edit, UserHasRights("IN"))
+                return new MyParentCommand(MyParentCommandType.Edit, WithSelectedItem(Edit), UserHasRights("IN"))
                 {
                     Caption = "Редактировать",
                     LargeGlyph = BarIconHelper.GetGlyph("/Images/Icons32/edit_32.png"),
@@ -131,7 +131,7 @@ namespace IS.GTNExpert.UI.Common.ViewModels
         {
             get
             {
-                return new MyParentCommand(MyParentCommandType.Open, Show)
+                return new MyParentCommand(MyParentCommandType.Open, WithSelectedItem(Show))
                 {
                     Caption = "Просмотреть",
                     LargeGlyph = BarIconHelper.GetGlyph("/Images/Icons32/view_32.png"),
@@ -164,6 +164,16 @@ namespace IS.GTNExpert.UI.Common.ViewModels
                     SmallGlyph = BarIconHelper.GetGlyph("/Images/Icons16/refresh_16.png")
                 };
             }
+        }
+
+        /// <summary>The commands on a record do nothing while no row is selected.</summary>
+        private Action WithSelectedItem(Action execute)
+        {
+            return () =>
+            {
+                if (SelectedItem != null)
+                    execute();
+            };
         }
 
         #endregion
