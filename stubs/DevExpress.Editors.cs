@@ -641,16 +641,20 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        protected virtual void GetSelection(out int start, out int length)
+        // The inner editor is a text box, or the combo box of ComboBoxEdit and LookUpEdit.
+        private void GetSelection(out int start, out int length)
         {
-            var box = (TextBox)Editor;
-            start = box.SelectionStart;
-            length = box.SelectionLength;
+            var combo = Editor as ComboBox;
+            start = combo != null ? combo.SelectionStart : ((TextBox)Editor).SelectionStart;
+            length = combo != null ? combo.SelectionLength : ((TextBox)Editor).SelectionLength;
         }
 
-        protected virtual void SetSelection(int position)
+        private void SetSelection(int position)
         {
-            ((TextBox)Editor).SelectionStart = position;
+            if (Editor is ComboBox combo)
+                combo.SelectionStart = position;
+            else
+                ((TextBox)Editor).SelectionStart = position;
         }
 
         protected internal override void OnPropertiesChanged()
@@ -763,18 +767,6 @@ namespace DevExpress.XtraEditors
 
         protected override bool ShowsButton(EditorButton button) => button.Kind != ButtonPredefines.Combo;
 
-        protected override void GetSelection(out int start, out int length)
-        {
-            var combo = (ComboBox)Editor;
-            start = combo.SelectionStart;
-            length = combo.SelectionLength;
-        }
-
-        protected override void SetSelection(int position)
-        {
-            ((ComboBox)Editor).SelectionStart = position;
-        }
-
         protected internal override void OnPropertiesChanged()
         {
             base.OnPropertiesChanged();
@@ -845,8 +837,11 @@ namespace DevExpress.XtraEditors
         public LookUpEdit()
         {
             var combo = (ComboBox)Editor;
-            combo.SelectionChangeCommitted += (s, e) =>
+            // The user's choice, by the mouse or by a typed letter.
+            combo.SelectedIndexChanged += (s, e) =>
             {
+                if (_filling)
+                    return;
                 var item = combo.SelectedItem;
                 _value = item == null || string.IsNullOrEmpty(Properties.ValueMember) ? item : GetMember(item, Properties.ValueMember);
                 RaiseEditValueChanged();
@@ -928,7 +923,11 @@ namespace DevExpress.XtraEditors
                 }
             }
             if (combo.SelectedIndex != index && !_filling)
+            {
+                _filling = true;
                 combo.SelectedIndex = index;
+                _filling = false;
+            }
         }
 
         private static object GetMember(object item, string member)
