@@ -89,6 +89,12 @@ namespace DevExpress.XtraGrid
                 if (_grid.CurrentCell is DataGridViewCheckBoxCell)
                     _grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
             };
+            // Mono does not mark a clicked tick box dirty: the click itself writes the tick into the row.
+            _grid.CellContentClick += (s, e) =>
+            {
+                if (e.RowIndex >= 0 && _grid.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn)
+                    _grid.EndEdit();
+            };
             _grid.CurrentCellChanged += (s, e) => OnFocusedRowChanged();
             _grid.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) OnDoubleClick(EventArgs.Empty); };
             _grid.KeyDown += (s, e) => OnKeyDown(e);
@@ -143,6 +149,8 @@ namespace DevExpress.XtraGrid
         public virtual void RefreshDataSource()
         {
             var focused = GetRow(FocusedRowHandle);
+            // an edit still pending belongs to the rows read before
+            _grid.CancelEdit();
             _rows.Clear();
             object source = _dataSource;
             if (source is BindingSource bindingSource)
