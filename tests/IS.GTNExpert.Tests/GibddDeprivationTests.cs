@@ -202,6 +202,11 @@ namespace IS.GTNExpert.Tests
                 "SELECT concat_ws('|', serie, startnumber, endnumber, subtype_id, datestealing, inspectorate_id) FROM stealingspecialdocument"));
             Assert.Contains("Найден владелец", Messages[Messages.Count - 2]);
             Assert.Equal("УТМ АА 123 уже находится в реестре похищенной/утраченной спецпродукции", Messages.Last());
+
+            // Its MSH mark is the combo's item of invalid documents.
+            var document = new StealingSpecialDocumentEditViewModel(ExecuteType.View,
+                new StealingSpecialDocument { Id = Scalar<long>("SELECT id FROM stealingspecialdocument") }, new SpecialDocumentEditView(this), null);
+            Assert.StartsWith("Недействительные документы", document.TypeStealingMSHCollection.Values.ElementAt(document.IsLostByMSH));
         }
 
         [Fact]

@@ -61,6 +61,13 @@ namespace IS.GTNExpert.Tests
         [Fact]
         public void GuardControl_List()
         {
+            // An empty list: editing or viewing opens nothing.
+            var emptyView = new GuardControlListView(this);
+            var empty = new GuardControlDataViewModel(DataFormExecuteType.Edit, emptyView);
+            Command(empty, "Редактировать").Execute();
+            Command(empty, "Просмотреть").Execute();
+            Assert.Null(emptyView.Physical.OpenedAs ?? emptyView.Juridical.OpenedAs);
+
             AddGuard("Иванов Пётр", true);
             AddGuard("ООО «Нива»", false, 2);
             var viewModel = new GuardControlDataViewModel(DataFormExecuteType.Edit, new GuardControlListView(this));

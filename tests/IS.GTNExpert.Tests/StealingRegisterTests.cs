@@ -74,6 +74,7 @@ namespace IS.GTNExpert.Tests
 
             Assert.Equal(0, Count("stealing"));
             Assert.Contains("Не указана дата угона для записи №2", Messages.Last());
+            Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<UI.Common.ImportProgressBarForm>());
         }
     }
 }
