@@ -244,6 +244,10 @@ namespace DevExpress.XtraLayout
             foreach (var leaf in leaves)
                 for (int y = Math.Max(0, leaf.Item2.Top); y < leaf.Item2.Bottom; y++)
                     (leaf.Item3 ? visibleRows : hiddenRows)[y] = true;
+            // The designer's width is the one seen when its bounds are first taken; the columns are fitted to the width now.
+            if (_designBounds.Count == 0)
+                _designWidth = Width;
+            double fit = _designWidth > 0 ? (double)Width / _designWidth : 1;
 
             foreach (var leaf in leaves)
             {
@@ -253,13 +257,7 @@ namespace DevExpress.XtraLayout
                 var control = item.Control;
                 Rectangle design;
                 if (!_designBounds.TryGetValue(control, out design))
-                {
-                    if (_designBounds.Count == 0)
-                        _designWidth = Width;
                     _designBounds[control] = design = control.Bounds;
-                }
-                // The columns are fitted to the width the layout has now.
-                double fit = _designWidth > 0 ? (double)Width / _designWidth : 1;
                 // Rows that only hidden items took are dropped: what lies below moves up.
                 int shift = 0;
                 for (int y = 0; y < Math.Min(leaf.Item2.Top, height); y++)
