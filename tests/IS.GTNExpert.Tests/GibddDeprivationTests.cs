@@ -294,6 +294,7 @@ namespace IS.GTNExpert.Tests
                 Assert.Contains("г. Клин, ул. Мира, 1", text);
             }
             Assert.Contains("1980", gibdd);
+            Assert.Contains("УВЕДОМЛЕНИЕ о лишении права управленияИнспекция гостехнадзора № 1 сообщает", gibdd);
         }
 
         private static string Text(string path)

@@ -208,6 +208,31 @@ namespace IS.GTNExpert.Tests
         }
 
         [Fact]
+        public void FsspEditForm_KeepsTheTextOfItsOwnEdit_AndShowsAValueTheProgramSets()
+        {
+            var seen = new List<string>();
+            UTMLimitationByFSSP saved = null;
+            using (var form = new UTMLimitationByFSSPEditWinForm())
+            {
+                form.Shown += (s, e) =>
+                {
+                    var end = form.Controls.Find("endDateEdit", true).Single();
+                    var surname = form.Controls.Find("surnameEdit", true).Single();
+                    end.Text = "01.01.2024";
+                    end.Text = "0";
+                    seen.Add(end.Text);
+                    end.Text = "01.06.2025";
+                    ((UTMLimitationByFSSP)((BindingSource)surname.DataBindings[0].DataSource).DataSource).Surname = "Петров";
+                    seen.Add(surname.Text);
+                    form.DialogResult = DialogResult.OK;
+                };
+                form.Execute(ExecuteType.Create, null, x => saved = x);
+            }
+            Assert.Equal(new[] { "0", "Петров" }, seen);
+            Assert.Equal(new DateTime(2025, 6, 1), saved.EndDate);
+        }
+
+        [Fact]
         public void Fssp_MarkCommands_AndDeleteOfTheMarkedOrTheSelected()
         {
             AddLimitation("Сидоров", 2);

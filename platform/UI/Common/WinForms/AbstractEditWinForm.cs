@@ -37,12 +37,16 @@ namespace IS.GTNExpert.UI.Common.WinForms
 
         /// <summary>
         /// A BindingSource over one record does not pass the record's PropertyChanged on to the controls (Mono):
-        /// the controls bound to a property re-read it when the record or view model behind them raises it.
+        /// the controls bound to a property re-read it when the record or view model behind them raises it,
+        /// but for the binding that is writing the control's own edit (from its Parse until its BindingComplete).
         /// Gives the action that stops listening.
         /// </summary>
         private static Action ReadBindingsOnPropertyChanged(Control root)
         {
             Action unhook = () => { };
+            Binding writing = null;
+            ConvertEventHandler parse = (s, e) => writing = (Binding)s;
+            BindingCompleteEventHandler complete = (s, e) => { if (e.BindingCompleteContext == BindingCompleteContext.DataSourceUpdate) writing = null; };
             foreach (var bindings in AllControls(root).SelectMany(c => c.DataBindings.Cast<Binding>()).GroupBy(b => b.DataSource))
             {
                 var source = (bindings.Key is BindingSource ? ((BindingSource)bindings.Key).DataSource : bindings.Key) as INotifyPropertyChanged;
@@ -52,11 +56,18 @@ namespace IS.GTNExpert.UI.Common.WinForms
                 PropertyChangedEventHandler handler = (s, e) =>
                 {
                     foreach (var binding in list)
-                        if (string.IsNullOrEmpty(e.PropertyName) || binding.BindingMemberInfo.BindingMember.Split('.')[0] == e.PropertyName)
+                        if (binding != writing && (string.IsNullOrEmpty(e.PropertyName) || binding.BindingMemberInfo.BindingMember.Split('.')[0] == e.PropertyName))
                             binding.ReadValue();
                 };
                 source.PropertyChanged += handler;
                 unhook += () => source.PropertyChanged -= handler;
+                foreach (var binding in list)
+                {
+                    binding.Parse += parse;
+                    binding.BindingComplete += complete;
+                    var b = binding;
+                    unhook += () => { b.Parse -= parse; b.BindingComplete -= complete; };
+                }
             }
             return unhook;
         }
