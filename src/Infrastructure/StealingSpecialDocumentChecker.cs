@@ -53,9 +53,9 @@ namespace IS.GTNExpert.UI.Stealing.Infrastructure
                     }
                 }
             }
-            catch
+            catch (Exception exc)
             {
-            
+                MdiManager.ShowMessage("Ошибка при проверке по реестру похищенной/утраченной спецпродукции. " + exc.Message);
             }
         }        
                
@@ -109,8 +109,9 @@ namespace IS.GTNExpert.UI.Stealing.Infrastructure
                 }
 
             }
-            catch
+            catch (Exception exc)
             {
+                MdiManager.ShowMessage("Ошибка при проверке по реестру похищенной/утраченной спецпродукции. " + exc.Message);
             }
         }
 

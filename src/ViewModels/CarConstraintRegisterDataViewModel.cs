@@ -123,13 +123,15 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
             DeleteEvent();
         }
         /// <summary>
-        /// CheckGroupCommand is built once in the constructor, so the check commands are appended
-        /// to it on each call. Add, delete and edit appear only in editing mode; duplicate removal
-        /// and the register request are always added and rely on their own rights checks.
+        /// CheckGroupCommand is built once in the constructor, so it is emptied before the check
+        /// commands are added on each call. Add, delete and edit appear only in editing mode;
+        /// duplicate removal and the register request are always added and rely on their own
+        /// rights checks.
         /// </summary>
         protected override void CreateToolBar()
         {
             var mainBar = new BarModel();
+            CheckGroupCommand.Commands.Clear();
             CheckGroupCommand.Commands.Add(CheckAllCommand);
             CheckGroupCommand.Commands.Add(UncheckVisibleCommand);
             CheckGroupCommand.Commands.Add(UncheckAllCommand);

@@ -191,11 +191,12 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
             string path = _view.GetImportPath();
             if (!string.IsNullOrEmpty(path))
             {
+                Application excelApp = null;
                 try
                 {
                     MdiManager.SetWaitCursor();
 
-                    Application excelApp = new Application();
+                    excelApp = new Application();
                     //Открыть в Excel указанный файл
                     var excelWorkBook = excelApp.Workbooks.Open(path,
                         0, false, 5, "",
@@ -329,9 +330,9 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                         }
 
                         // Excel is closed before saving so a database error does not leave the
-                        // instance open; an exception while reading the sheet skips this call and
-                        // leaves the Excel process running.
+                        // instance open; an exception while reading the sheet closes it below.
                         excelApp.Quit();
+                        excelApp = null;
                         dataContext.SaveChanges();
                     }
 
@@ -348,6 +349,8 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                 finally
                 {
                     MdiManager.SetDefaultCursor();
+                    if (excelApp != null)
+                        excelApp.Quit();
                 }
             }
         }

@@ -322,6 +322,9 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                             foreach (var p in persons)
                             {
                                 certificate = new CommonCertificateOperationDAO(unitOfWork).GetActiveCertificateView(p.Number.Value, true);
+                                // A namesake with no licence in force has nothing to add.
+                                if (certificate == null)
+                                    continue;
                                 certList.Add(certificate);
                                 str += Environment.NewLine + p.Name + " " + Model.BirthDate + " г.р. УТМ " + certificate.Serie + " " + certificate.Number + " в " + new InspectorateDAO(unitOfWork).GetById(p.Inspectorate_Id.Value).LongPrintName;
                             }

@@ -102,9 +102,11 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                         return;
                     }
                 }
-                // The name is always rebuilt from the three parts; empty parts leave gaps that
-                // RemoveSpaces is there to tidy, e.g. surname and first name with no middle name.
-                Model.Name = StringParser.RemoveSpaces(string.Format("{0} {1} {2}", Surname, FirstName, LastName));
+                // The name is rebuilt from the three parts once surname and first name are given;
+                // an entry that already has a name keeps it without them. An empty middle name
+                // leaves a gap that RemoveSpaces is there to tidy.
+                if (!string.IsNullOrEmpty(Surname) && !string.IsNullOrEmpty(FirstName))
+                    Model.Name = StringParser.RemoveSpaces(string.Format("{0} {1} {2}", Surname, FirstName, LastName));
             }
 
             // In read mode the name is still assembled but nothing is saved.

@@ -203,8 +203,9 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
 
             var beMain = new Common.ViewModels.Controls.BarModel();
 
-            // The check group is not cleared before these adds, unlike the import group below, so
-            // each CreateToolBar call adds another set of the three entries.
+            // The check group is a field reused across calls, so it is emptied before refilling,
+            // as the import group below is.
+            CheckGroupCommand.Commands.Clear();
             CheckGroupCommand.Commands.Add(CheckAllCommand);
             CheckGroupCommand.Commands.Add(UncheckVisibleCommand);
             CheckGroupCommand.Commands.Add(UncheckAllCommand);

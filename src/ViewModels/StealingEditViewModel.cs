@@ -174,8 +174,9 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                 Model.OwnershipDocumentNumber = OwnershipNumber;
 
                 // Pads the number to four digits and the region to two, e.g. number 12 and region
-                // 5 become "0012 <serie> 05"; a null region gives "00".
-                Model.GrzNumber = string.Format("{0} {1} {2}", GrzNumber.ToString().PadLeft(4, '0'), GrzSerie, GrzRegion.ToString().PadLeft(2, '0'));
+                // 5 become "0012 <serie> 05"; a null region gives "00". An operation with no plate
+                // number leaves the plate empty.
+                Model.GrzNumber = GrzNumber == null ? null : string.Format("{0} {1} {2}", GrzNumber.ToString().PadLeft(4, '0'), GrzSerie, GrzRegion.ToString().PadLeft(2, '0'));
 
                 Model.GrzDateRegistration = GrzIssueDate;
 

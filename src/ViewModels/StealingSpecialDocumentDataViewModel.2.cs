@@ -30,6 +30,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                     Microsoft.Office.Interop.Excel.Workbook workbook = app.Workbooks.Open(filename, 0, true, 5, "", "", true,
                         Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "", true,
                         false, 0, true, false, false);
+                    ImportProgressBarForm form = new ImportProgressBarForm();
                     try
                     {
                         MdiManager.SetWaitCursor();
@@ -37,7 +38,6 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                         Microsoft.Office.Interop.Excel.Worksheet worksheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Sheets[1];
 
 
-                        ImportProgressBarForm form = new ImportProgressBarForm();
                         form.Show();
 
                         int rows_count = 0;
@@ -258,6 +258,8 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                     finally
                     {
                         MdiManager.SetDefaultCursor();
+                        // a failed import leaves no progress window on screen
+                        form.Close();
                         workbook.Close(false);
                         app.Quit();
                     }

@@ -112,8 +112,8 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                         foreach (var item in deleted)
                         {
                             // Each record is committed separately. If the loop throws partway,
-                            // earlier records stay deleted, and the catch below skips
-                            // RefreshCollection.
+                            // earlier records stay deleted, and the catch below refreshes the
+                            // list too.
                             Client.DeleteAndCommit(item);
                         }
                         RefreshCollection();
@@ -121,6 +121,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                     catch (ApplicationException exc)
                     {
                         _view.ShowMessage("Невозможно удалить запись. " + ExceptionHelper.GetFullMessage(exc), MessageBoxButton.OK, MessageBoxImage.Warning);
+                        RefreshCollection();
                     }
                 }
             }

@@ -40,9 +40,8 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
             };
             _subtypeCollection = Client.GetSubtypeList();
             
-            // The view is created over its own empty list, not over _subtypeCollection loaded just
-            // above.
-            SybtypeCollection = new ListCollectionView(new List<Subtype>());
+            // The view is created over _subtypeCollection loaded just above.
+            SybtypeCollection = new ListCollectionView(_subtypeCollection);
             // Changing the current subtype reloads the full document list.
             SybtypeCollection.CurrentChanged += new EventHandler(SybtypeCollection_CurrentChanged);
             

@@ -115,9 +115,8 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                     var cert = new CommonCertificateOperationDAO(_context).GetById(certificate.Id);
                     var subtypeDao = new SubtypeDAO(_context);
                     var subtypeId = subtypeDao.GetSubtypeForOperation(certificate.Id);
-                    // subtypeId.Value throws if no subtype is found for the operation; this runs
-                    // before the null checks below.
-                    var subtype = subtypeDao.GetById(subtypeId.Value);
+                    // An operation with no subtype leaves the kind for the user to choose.
+                    var subtype = subtypeId.HasValue ? subtypeDao.GetById(subtypeId.Value) : null;
 
                     if (cert!=null)
                     {
@@ -246,13 +245,13 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
         /// <summary>
         /// Asks the server about each number in the range and collects the ones already registered,
         /// excluding this record by Id. For serie "AB" and numbers 41..42 both found lost, the
-        /// result is the lost-list prefix followed by "AB 000041,AB 000042,". The prefix is put in
-        /// front on every hit, so it repeats once per found number. An empty string means no
-        /// conflicts.
+        /// result is the lost-list prefix followed by "AB 000041,AB 000042,"; stolen numbers follow
+        /// under their own prefix. An empty string means no conflicts.
         /// </summary>
         public string CheckExists()
         {
             var errorMessage = string.Empty;
+            var stolen = string.Empty;
 
             // One server call per number, so a wide range costs as many round trips. If EndNumber
             // is null the comparison is false and nothing is checked.
@@ -265,13 +264,14 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                 if (stealingSpecialDocument != null)
                 {
                     if (stealingSpecialDocument.IsLost)
-                        errorMessage = "Данная спецпродукция уже находится с списке утерянных: " + errorMessage + Model.Serie + " " + i.ToString().PadLeft(6, '0') + ",";
+                        errorMessage += Model.Serie + " " + i.ToString().PadLeft(6, '0') + ",";
                     else
-                        errorMessage = "Данная спецпродукция уже находится с списке хищения: " + errorMessage + Model.Serie + " " + i.ToString().PadLeft(6, '0') + ",";
+                        stolen += Model.Serie + " " + i.ToString().PadLeft(6, '0') + ",";
                 }
             }
 
-            return errorMessage;
+            return (errorMessage.Length > 0 ? "Данная спецпродукция уже находится с списке утерянных: " + errorMessage : "")
+                + (stolen.Length > 0 ? "Данная спецпродукция уже находится с списке хищения: " + stolen : "");
         }
     }
 }

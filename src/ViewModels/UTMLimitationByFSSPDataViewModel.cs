@@ -42,6 +42,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
 
             BarModel barModel = new BarModel();
 
+            CheckGroupCommand.Commands.Clear();
             CheckGroupCommand.Commands.Add(CheckAllCommand);
             CheckGroupCommand.Commands.Add(UncheckVisibleCommand);
             CheckGroupCommand.Commands.Add(UncheckAllCommand);
@@ -143,7 +144,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                     try
                     {
                         // Each record is committed on its own, so if one fails the earlier ones
-                        // stay deleted and the list is not refreshed.
+                        // stay deleted; the list is refreshed either way.
                         foreach (var item in listForDelete)
                         {
                             Client.DeleteAndCommit(item);
@@ -155,6 +156,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                     {
                         _view.ShowMessage("Невозможно удалить запись. " + ExceptionHelper.GetFullMessage(ex), MessageBoxButton.OK,
                                           MessageBoxImage.Exclamation);
+                        RefreshCollection();
                     }
                 }
             }

@@ -61,13 +61,14 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
         /// </summary>
         private void InitializeComponent()
         {
-            this.bmData = new IS.GTNExpert.UI.Common.WinControls.DataBarManager();
+            this.components = new System.ComponentModel.Container();
+            this.bmData = new IS.GTNExpert.UI.Common.WinControls.DataBarManager(this.components);
             this.bar1 = new DevExpress.XtraBars.Bar();
             this.barDockControlTop = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
-            this.dataBindingSource = new System.Windows.Forms.BindingSource();
+            this.dataBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.gcData = new IS.GTNExpert.UI.Common.WinControls.DataGridControl();
             this.gvData = new IS.GTNExpert.UI.Common.WinControls.DataGridView();
             this.colIsDelete = new DevExpress.XtraGrid.Columns.GridColumn();

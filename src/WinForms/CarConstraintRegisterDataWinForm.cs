@@ -66,11 +66,14 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
             {
                 try
                 {
-                    // Opening the file checks it can be read; any failure shows a message and
-                    // returns null, as does cancelling the dialog.
-                    if (dialog.OpenFile() != null)
+                    // Opening the file checks it can be read, and it is closed again at once; any
+                    // failure shows a message and returns null, as does cancelling the dialog.
+                    using (var file = dialog.OpenFile())
                     {
-                        return dialog.FileName;
+                        if (file != null)
+                        {
+                            return dialog.FileName;
+                        }
                     }
                 }
                 catch (Exception ex_open)

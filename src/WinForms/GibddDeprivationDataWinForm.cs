@@ -64,10 +64,13 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
                 try
                 {
                     // OpenFile only checks that the file can be opened; the returned stream is not
-                    // used or closed here.
-                    if (dialog.OpenFile() != null)
+                    // used, and is closed here.
+                    using (var file = dialog.OpenFile())
                     {
-                        return dialog.FileName;
+                        if (file != null)
+                        {
+                            return dialog.FileName;
+                        }
                     }
                 }
                 catch (Exception e)

@@ -57,11 +57,14 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
             {
                 try
                 {
-                    // OpenFile checks that the file can be opened; an exception here goes to the
-                    // message below and the method returns null.
-                    if (openFileDialog.OpenFile() != null)
+                    // OpenFile checks that the file can be opened, and the file is closed again;
+                    // an exception here goes to the message below and the method returns null.
+                    using (var file = openFileDialog.OpenFile())
                     {
-                        return openFileDialog.FileName;
+                        if (file != null)
+                        {
+                            return openFileDialog.FileName;
+                        }
                     }
                 }
                 catch (Exception ex)

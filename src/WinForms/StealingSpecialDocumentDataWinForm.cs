@@ -74,9 +74,12 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
             {
                 try
                 {
-                    if (openFileDialog.OpenFile() != null)
+                    using (var file = openFileDialog.OpenFile())
                     {
-                        return openFileDialog.FileName;
+                        if (file != null)
+                        {
+                            return openFileDialog.FileName;
+                        }
                     }
                 }
                 catch (Exception ex)

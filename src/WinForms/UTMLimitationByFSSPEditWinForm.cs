@@ -84,6 +84,8 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
                 _person = (PhysicalPerson)new PersonDAO(unitOfWork).GetById(person.Id);
             }
             InitializeComponent();
+            Common.MdiManager.SetMandatory(surnameEdit);
+            Common.MdiManager.SetMandatory(firstnameEdit);
         }
         #endregion
         #region Реализация абстрактных методов

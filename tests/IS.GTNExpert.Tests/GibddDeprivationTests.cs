@@ -186,8 +186,12 @@ namespace IS.GTNExpert.Tests
         public void CriminalCase_AddsTheOwnersLicenceToTheSpecialFormsRegister_Once()
         {
             AddLicenceHolder();
-            for (var i = 0; i < 2; i++)
+            for (var i = 0; i < 3; i++)
             {
+                // the third time a namesake of another inspectorate, with no licence, is found too
+                if (i == 2)
+                    Sql(@"INSERT INTO person (number, inspectorate_id, surname, firstname, middlename, birthdate, fullname)
+                        VALUES (501, 2, 'Иванов', 'Пётр', 'Ильич', '1980-05-01', 'Иванов Пётр Ильич')");
                 var edit = Edit(new GibddEditView(this));
                 edit.TypeCasePunishment = "Уголовное наказание";
                 edit.Model.Surname = "Иванов";
@@ -197,10 +201,12 @@ namespace IS.GTNExpert.Tests
                 edit.Model.ActivateDate = new DateTime(2026, 3, 1);
                 ((IAbstractEditViewModel<GibddDeprivation>)edit).SaveAndExit();
             }
-            Assert.Equal(2, Count("gibdddeprivation"));
+            Assert.Equal(3, Count("gibdddeprivation"));
             Assert.Equal("АА|123|123|13|2026-03-01|1", Scalar<string>(
                 "SELECT concat_ws('|', serie, startnumber, endnumber, subtype_id, datestealing, inspectorate_id) FROM stealingspecialdocument"));
-            Assert.Contains("Найден владелец", Messages[Messages.Count - 2]);
+            Assert.Contains(Messages, m => m.StartsWith("Найден владелец "));
+            Assert.StartsWith("Найдены владельцы: ", Messages[Messages.Count - 2]);
+            Assert.Contains("УТМ АА 123", Messages[Messages.Count - 2]);
             Assert.Equal("УТМ АА 123 уже находится в реестре похищенной/утраченной спецпродукции", Messages.Last());
 
             // Its MSH mark is the combo's item of invalid documents.

@@ -114,6 +114,12 @@ namespace IS.GTNExpert.Tests
             Assert.True(editView.Closed);
             Assert.Equal("Иванов Пётр|1980-05-01|1", Scalar<string>("SELECT concat_ws('|', name, birthdate, inspectorate_id) FROM guardcontrol"));
 
+            // an entry that has a name is saved without its parts and keeps the name
+            edit = new GuardControlEditViewModel(ExecuteType.Update, new GuardControl { Id = edit.Model.Id }, editView);
+            edit.Model.BirthDate = new DateTime(1980, 5, 2);
+            ((IAbstractEditViewModel<GuardControl>)edit).SaveAndExit();
+            Assert.Equal("Иванов Пётр|1980-05-02", Scalar<string>("SELECT concat_ws('|', name, birthdate) FROM guardcontrol"));
+
             // a juridical person takes the chosen company's name and INN; viewing saves nothing
             editView.Persons.ChosenId = AddPerson(false);
             edit = new GuardControlEditViewModel(ExecuteType.Create, null, editView);

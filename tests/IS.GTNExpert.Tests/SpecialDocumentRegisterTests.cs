@@ -139,6 +139,12 @@ namespace IS.GTNExpert.Tests
             using (new DialogAnswer(DialogResult.OK))
                 Save(update);
             Assert.Equal("36 АВ 10-25 2026-03-01 Тверская область", Documents());
+
+            // opened from a licence whose operation has no kind: its number as a lost form, the kind left to choose
+            var operation = Scalar<long>("INSERT INTO commoncertificateoperation (inspectorate_id, certificateserie, certificatenumber) VALUES (1, 'ББ', 77) RETURNING id");
+            var lost = new StealingSpecialDocumentEditViewModel(ExecuteType.Create, null, new SpecialDocumentEditView(this),
+                new CommonCertificateOperation { Id = operation }).Model;
+            Assert.Equal("ББ 77-77 True True", string.Join(" ", lost.Serie, lost.StartNumber + "-" + lost.EndNumber, lost.IsLost, lost.Subtype == null));
         }
 
         [Fact]

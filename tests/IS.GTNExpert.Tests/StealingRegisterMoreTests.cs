@@ -227,6 +227,11 @@ namespace IS.GTNExpert.Tests
             Assert.Equal("0012 АВ 05|Сидоров Пётр|г. Тверь|ТС 555|МТЗ-80",
                 string.Join("|", prefilled.GrzNumber, prefilled.OwnerName, prefilled.OwnerAddress, prefilled.PsmSerie + " " + prefilled.PsmNumber, prefilled.Mark));
             Assert.True(view.Masked);
+            // an operation with no plate number leaves the plate to free-form input
+            var noPlate = new StealingEditViewModel(ExecuteType.Create, null, view, operation,
+                null, null, null, null, null, null, null, null, null, null, "АВ", 5, null, null, null);
+            Assert.Null(noPlate.Model.GrzNumber);
+            Assert.False(view.Masked);
         }
 
         // Job 3: the visible rows marked are deleted in one go.
