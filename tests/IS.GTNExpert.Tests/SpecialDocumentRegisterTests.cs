@@ -96,7 +96,6 @@ namespace IS.GTNExpert.Tests
             model.Model.DateStealing = new DateTime(2026, 3, 1);
         }
 
-        // Job 9.
         [Fact]
         public void List_ShowsTheRecordsOfEveryInspectorate()
         {
@@ -107,7 +106,7 @@ namespace IS.GTNExpert.Tests
                 Rows<StealingSpecialDocument>(viewModel).Select(x => x.Subtype.Name + " " + x.Serie + " " + x.Inspectorate.Code));
         }
 
-        // Job 10: saved, then the registered cars holding a form of the range are shown.
+        // Saved, then the registered cars holding a form of the range are shown.
         [Fact]
         public void AddEdit_SavesTheRange_ThenShowsTheRegisteredCarsHoldingIt()
         {
@@ -170,7 +169,6 @@ namespace IS.GTNExpert.Tests
             Assert.Equal(2, Count("stealingspecialdocument"));
         }
 
-        // Job 11.
         [Fact]
         public void Delete_MarkedRows_OrTheSelectedOne()
         {
@@ -207,7 +205,7 @@ namespace IS.GTNExpert.Tests
             Assert.Equal(2, Count("stealingspecialdocument"));
         }
 
-        // Job 12: Latin series translated, unknown kinds skipped, known ranges counted, old dates raised.
+        // Latin series translated, unknown kinds skipped, known ranges counted, old dates raised.
         [Fact]
         public void ImportGtn_AddsNewRanges_SkipsUnknownKindsAndKnownRanges()
         {
@@ -255,7 +253,7 @@ namespace IS.GTNExpert.Tests
             }
         }
 
-        // Job 13: the kind by its MSH name (coupons by the word), the note gathered from the other columns.
+        // The kind by its MSH name (coupons by the word), the note gathered from the other columns.
         [Fact]
         public void ImportMsh_AddsNewForms_SkipsUnknownKindsAndKnownNumbers()
         {
@@ -276,7 +274,6 @@ namespace IS.GTNExpert.Tests
                          "|46 ТТ 5-5 1990-01-01 НЕ УКАЗАНО", Documents().Replace(Environment.NewLine, "\r\n"));
         }
 
-        // Job 14.
         [Fact]
         public void Templates_AreCopiedForTheUser()
         {
@@ -292,7 +289,7 @@ namespace IS.GTNExpert.Tests
             }
         }
 
-        // Job 15: the request form of the record's MSH kind, handed the record.
+        // The request form of the record's MSH kind, handed the record.
         [Fact]
         public void MshRequest_OpensTheFormOfTheRecordsKind()
         {
@@ -328,7 +325,6 @@ namespace IS.GTNExpert.Tests
             Assert.Null(view.Unavailable.OpenedAs);
         }
 
-        // Job 16.
         [Fact]
         public void CheckDocuments_FindsTheCarsFormsInTheRegister()
         {

@@ -145,7 +145,7 @@ namespace IS.GTNExpert.Tests
             return Scalar<string>("SELECT string_agg(grznumber, ',' ORDER BY id) FROM stealing");
         }
 
-        // Job 2: the list opens the edit form in each mode; the edit form's model saves the record with its mark.
+        // The list opens the edit form in each mode; the edit form's model saves the record with its mark.
         [Fact]
         public void AddEditView_OpenTheEditForm_WhichSavesTheRecord()
         {
@@ -234,7 +234,7 @@ namespace IS.GTNExpert.Tests
             Assert.False(view.Masked);
         }
 
-        // Job 3: the visible rows marked are deleted in one go.
+        // The visible rows marked are deleted in one go.
         [Fact]
         public void Delete_MarkedVisibleRows()
         {
@@ -283,7 +283,6 @@ namespace IS.GTNExpert.Tests
             Assert.Equal("1,9", Plates());
         }
 
-        // Job 5.
         [Fact]
         public void ImportMsh_AddsNewRowsWithNormalisedPlates_AndSkipsKnownCars()
         {
@@ -316,7 +315,6 @@ namespace IS.GTNExpert.Tests
             Assert.Contains("Не указана дата угона для записи №2", Messages.Last());
         }
 
-        // Job 6.
         [Fact]
         public void Templates_AreCopiedForTheUser()
         {
@@ -332,7 +330,6 @@ namespace IS.GTNExpert.Tests
             }
         }
 
-        // Job 7.
         [Fact]
         public void DeleteDuplicates_CountsAsks_AndKeepsTheOldest()
         {
@@ -363,7 +360,6 @@ namespace IS.GTNExpert.Tests
             Assert.Equal(2, Count("stealing"));
         }
 
-        // Job 8.
         [Fact]
         public void CarChecker_FindsTheTheftsOfTheCar()
         {
