@@ -70,21 +70,19 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                                 form.setLabel("Запись " + (i - 1) + " из " + rows_count);
 
                                 Microsoft.Office.Interop.Excel.Range range_num = worksheet.Range["A" + i, "A" + i];
-                                Microsoft.Office.Interop.Excel.Range range_name = worksheet.Range["B" + i, "B" + i];
-                                Microsoft.Office.Interop.Excel.Range range_stealtype = worksheet.Range["C" + i, "C" + i];
-                                Microsoft.Office.Interop.Excel.Range range_regnum = worksheet.Range["D" + i, "D" + i];
+                                Microsoft.Office.Interop.Excel.Range range_name = worksheet.Range["D" + i, "D" + i];
                                 Microsoft.Office.Interop.Excel.Range range_seria = worksheet.Range["E" + i, "E" + i];
-                                Microsoft.Office.Interop.Excel.Range range_regnum_end = worksheet.Range["F" + i, "F" + i];
-                                Microsoft.Office.Interop.Excel.Range range_stealdate = worksheet.Range["G" + i, "G" + i];
-                                Microsoft.Office.Interop.Excel.Range range_region = worksheet.Range["H" + i, "H" + i];
-                                Microsoft.Office.Interop.Excel.Range range_note = worksheet.Range["I" + i, "I" + i];
-                                Microsoft.Office.Interop.Excel.Range range_cat = worksheet.Range["J" + i, "J" + i];
+                                Microsoft.Office.Interop.Excel.Range range_number = worksheet.Range["F" + i, "F" + i];
+                                Microsoft.Office.Interop.Excel.Range range_region = worksheet.Range["G" + i, "G" + i];
+                                Microsoft.Office.Interop.Excel.Range range_regioncode = worksheet.Range["H" + i, "H" + i];
+                                Microsoft.Office.Interop.Excel.Range range_stealdate = worksheet.Range["I" + i, "I" + i];
+                                Microsoft.Office.Interop.Excel.Range range_note = worksheet.Range["J" + i, "J" + i];
                                 Microsoft.Office.Interop.Excel.Range range_status = worksheet.Range["K" + i, "K" + i];
-                                Microsoft.Office.Interop.Excel.Range range_fondate = worksheet.Range["L" + i, "L" + i];
+                                Microsoft.Office.Interop.Excel.Range range_description = worksheet.Range["L" + i, "L" + i];
                                 Microsoft.Office.Interop.Excel.Range range_whofind = worksheet.Range["M" + i, "M" + i];
                                 Microsoft.Office.Interop.Excel.Range range_whenfind = worksheet.Range["N" + i, "N" + i];
 
-                                string name_st = range_regnum.Text.ToString().Trim().ToLower();
+                                string name_st = range_name.Text.ToString().Trim().ToLower();
                                 int id_st = -1;
 
                                 switch (name_st)
@@ -143,24 +141,24 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                                 }
                                 else
                                 {
-                                    int seria_count = 0;
+                                    int number = 0;
                                     try
                                     {
-                                        seria_count = Convert.ToInt32(Convert.ToString(range_regnum_end.Text));
+                                        number = Convert.ToInt32(Convert.ToString(range_number.Text));
                                     }
                                     catch { }
 
-                                    var serieObj = range_seria.Text.ToString();
-                                    if (!String.IsNullOrWhiteSpace(serieObj) && stealingSpecialDocumentDAO.IsNewStealing(subtype.Id, serieObj, seria_count, seria_count))
+                                    var serie = range_seria.Text.ToString();
+                                    if (!String.IsNullOrWhiteSpace(serie) && stealingSpecialDocumentDAO.IsNewStealing(subtype.Id, serie, number, number))
                                     {
                                         StealingSpecialDocument stealingSpecialDocument = stealingSpecialDocumentDAO.Create();
                                         stealingSpecialDocument.Subtype = subtype;
-                                        stealingSpecialDocument.Serie = Convert.ToString(serieObj);
-                                        stealingSpecialDocument.StartNumber = seria_count;
-                                        stealingSpecialDocument.EndNumber = seria_count;
+                                        stealingSpecialDocument.Serie = serie;
+                                        stealingSpecialDocument.StartNumber = number;
+                                        stealingSpecialDocument.EndNumber = number;
 
-                                        DateTime dt = DateHelper.GtnBeginDate;
-                                        if (DateTime.TryParse(range_note.Text, out dt))
+                                        DateTime dt;
+                                        if (DateTime.TryParse(range_stealdate.Text, out dt))
                                         {
                                             stealingSpecialDocument.DateStealing = dt;
                                         }
@@ -174,31 +172,31 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                                             stealingSpecialDocument.DateStealing = DateHelper.GtnBeginDate;
                                         }
 
-                                        if (String.IsNullOrWhiteSpace(range_stealdate.Text))
+                                        if (String.IsNullOrWhiteSpace(range_region.Text))
                                         {
                                             stealingSpecialDocument.Region = "НЕ УКАЗАНО";
                                         }
                                         else
                                         {
-                                            stealingSpecialDocument.Region = Convert.ToString(range_stealdate.Text);
+                                            stealingSpecialDocument.Region = Convert.ToString(range_region.Text);
                                         }
 
 
                                         stealingSpecialDocument.Inspectorate = inspectorate;
 
-                                        if (!string.IsNullOrWhiteSpace(Convert.ToString(range_fondate.Text)))
+                                        if (!string.IsNullOrWhiteSpace(Convert.ToString(range_description.Text)))
                                         {
-                                            stealingSpecialDocument.Note += "Описание заявки: " + range_fondate.Text + Environment.NewLine;
+                                            stealingSpecialDocument.Note += "Описание заявки: " + range_description.Text + Environment.NewLine;
                                         }
 
-                                        if (!string.IsNullOrWhiteSpace(Convert.ToString(range_cat.Text)))
+                                        if (!string.IsNullOrWhiteSpace(Convert.ToString(range_note.Text)))
                                         {
-                                            stealingSpecialDocument.Note += "Примечание: " + range_cat.Text + Environment.NewLine;
+                                            stealingSpecialDocument.Note += "Примечание: " + range_note.Text + Environment.NewLine;
                                         }
 
-                                        if (!string.IsNullOrWhiteSpace(Convert.ToString(range_region.Text)))
+                                        if (!string.IsNullOrWhiteSpace(Convert.ToString(range_regioncode.Text)))
                                         {
-                                            stealingSpecialDocument.Note += "Код региона: " + range_region.Text + Environment.NewLine;
+                                            stealingSpecialDocument.Note += "Код региона: " + range_regioncode.Text + Environment.NewLine;
                                         }
 
                                         if (!string.IsNullOrWhiteSpace(Convert.ToString(range_status.Text)))
