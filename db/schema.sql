@@ -176,7 +176,7 @@ CREATE TABLE IF NOT EXISTS stealing (
     note text,
     datestealing date,
     datereturn date,
-    placeflyourco text
+    placestealing text
 );
 
 -- Vehicle restrictions register.

@@ -39,8 +39,8 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
             stealings = stealings.OrderBy(x => x.Id).ToList();
 
             //дополняем каждое хищение последним измеением связанное с ним
-            foreach (Core.Data.Stealing ingredient in stealings)
-                m_DAO.ExtendFull(ingredient);
+            foreach (Core.Data.Stealing stealing in stealings)
+                m_DAO.ExtendFull(stealing);
 
 
             //следующие операторы заставят выгрузиться тех детей или родителей, у кого доп просмотр имеет 
@@ -48,10 +48,10 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
             //стоит это дополнительной загрузки для каждого загруженного процесса - время на загрузку
             stealings.ForEach(x =>
                                   {
-                                      // Only the read of PlaceFlyourco matters here; the local is
+                                      // Only the read of PlaceStealing matters here; the local is
                                       // never used, but dropping the read drops that extra load
                                       // for each record.
-                                      var placeFlyourco = x.PlaceFlyourco;
+                                      var placeStealing = x.PlaceStealing;
                                   });
 
             // Runs after ExtendFull, so every listed record is shown as not deleted whatever the

@@ -86,8 +86,8 @@ namespace IS.GTNExpert.Core.Data
         public DateTime? DateStealing { get { return _dateStealing; } set { Set(ref _dateStealing, value); } }
         private DateTime? _dateReturn;
         public DateTime? DateReturn { get { return _dateReturn; } set { Set(ref _dateReturn, value); } }
-        private string _placeFlyourco;
-        public string PlaceFlyourco { get { return _placeFlyourco; } set { Set(ref _placeFlyourco, value); } }
+        private string _placeStealing;
+        public string PlaceStealing { get { return _placeStealing; } set { Set(ref _placeStealing, value); } }
     }
 
     /// <summary>A record of the vehicle restrictions register.</summary>
