@@ -34,10 +34,10 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
             var result = new List<CarConstraintRegister>();
             for (int i = 0; i < DataCollection.Count; i++)
             {
-                var san = (CarConstraintRegister)DataCollection.GetItemAt(i);
-                if (san.IsDeleted)
+                var record = (CarConstraintRegister)DataCollection.GetItemAt(i);
+                if (record.IsDeleted)
                 {
-                    result.Add(san);
+                    result.Add(record);
                 }
             }
             return result;
@@ -116,8 +116,8 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
         {
             for (int i = 0; i < DataCollection.Count; i++)
             {
-                var san = (CarConstraintRegister)DataCollection.GetItemAt(i);
-                san.IsDeleted = false;
+                var record = (CarConstraintRegister)DataCollection.GetItemAt(i);
+                record.IsDeleted = false;
 
             }
             DeleteEvent();

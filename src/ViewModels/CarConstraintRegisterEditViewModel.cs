@@ -55,7 +55,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
         /// co is the registration operation used to pre-fill the form; when it is null, the
         /// document, plate and owner arguments are ignored.
         /// </summary>
-        public CarConstraintRegisterEditViewModel(Platform.Core.Data.Enum.ExecuteType executeType, CarConstraintRegister item, ICarConstraintRegisterEditView view, CarOperation co, int? PsnNumber, string PsmSerie, DateTime? PsmIssueDate, int? SvrNumber, string SvrSerie, DateTime? SvrIssueDate, string OwnershipNumber, string OwnershipIssued, DateTime? OwnershipIssueDate, string GrzNumber, string GrzSerie, int? GrzRegion, DateTime? GrzIssueDate)
+        public CarConstraintRegisterEditViewModel(Platform.Core.Data.Enum.ExecuteType executeType, CarConstraintRegister item, ICarConstraintRegisterEditView view, CarOperation co, int? PsmNumber, string PsmSerie, DateTime? PsmIssueDate, int? SvrNumber, string SvrSerie, DateTime? SvrIssueDate, string OwnershipNumber, string OwnershipIssued, DateTime? OwnershipIssueDate, string GrzNumber, string GrzSerie, int? GrzRegion, DateTime? GrzIssueDate)
             : base(executeType, item, view)
         {
             _view = view;
@@ -78,7 +78,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                 if(PsmSerie != null)
                     {
                         Model.PsmIssueDate = PsmIssueDate;
-                        Model.PsmNumber = PsnNumber;
+                        Model.PsmNumber = PsmNumber;
                         Model.PsmSerie = PsmSerie;
                     }
                 else if (co.Car != null)
@@ -115,7 +115,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                 // The plate number is padded to four digits, so 12 becomes "0012", then joined
                 // with series and region by spaces. Example: 12, "АВ", 77 gives "0012 АВ 77".
                 // GrzNumber must not be null here.
-                Model.GrzNumber = GrzNumber.ToString().PadLeft(4, '0') + " " + GrzSerie + " " + GrzRegion;
+                Model.GrzNumber = GrzNumber.PadLeft(4, '0') + " " + GrzSerie + " " + GrzRegion;
                 Model.GrzDateRegistration = GrzIssueDate;
                 // Person_Id must have a value when co is given; .Value throws otherwise.
                 var person = GetDAO<PersonDAO>().GetById(co.Person_Id.Value);

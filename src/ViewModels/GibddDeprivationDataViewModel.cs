@@ -83,7 +83,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
             {
                 // limit 1000000 effectively loads all matching records in one page.
                 var pr = new GibddDeprivationByPersonQueryParam { start = 1, limit = 1000000 };
-                List<GibddDeprivationView> gibddDeprivationViews = new List<GibddDeprivationView>();
+                List<GibddDeprivationView> gibddDeprivationViews;
                 Dictionary<string, object> additionalData;
 
                 // Without a person every record is shown; with one, records are matched by full
@@ -209,14 +209,14 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                         (Worksheet) excelWorkBook.Sheets[1];
 
                     //Определить количество строк для заполнения
-                    int startI = 0;
+                    int rowCount = 0;
                     // Counts consecutive non-empty cells in column A from row 2 (row 1 is the
                     // header); the first empty cell ends the data. At most 49998 rows are counted,
                     // so rows from 50000 on are never imported.
                     for (int i = 2; i < 50000; i++)
                     {
                         Range range =
-                            (Range) excelWorkSheet.Range["A" + i, "A" + i];
+                            excelWorkSheet.Range["A" + i, "A" + i];
                         // Range.Text is the displayed text, so a cell whose value is too wide for
                         // its column may show as "####" rather than empty and still count as a
                         // data row.
@@ -226,25 +226,19 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                         }
                         else
                         {
-                            startI += 1;
+                            rowCount += 1;
                         }
                     }
 
-                    int j = 7;
-                    int count = excelWorkSheet.Rows.Count;
-
-                    //Заполняется по 7 параметров
-                    var vals = new string[startI, j];
-
                     using (var dataContext = new UnitOfWork(false))
                     {
-                        var _gibddDeprivationDAO = new GibddDeprivationDAO(dataContext);
+                        var gibddDeprivationDAO = new GibddDeprivationDAO(dataContext);
 
                         //Заполняем параметры addParams данными
-                        for (int i = 2; i < startI + 2; i++)
+                        for (int i = 2; i < rowCount + 2; i++)
                         {
                             //Ф.И.О.
-                            Range range = (Range)excelWorkSheet.Range["A" + i, "A" + i];
+                            Range range = excelWorkSheet.Range["A" + i, "A" + i];
                             var fioText = range.Text.ToString();
                             // Splits on single spaces only, so a double space yields an empty
                             // part. Example: "Ivanov Ivan Petrovich Jr" gives Surname "Ivanov",
@@ -253,45 +247,45 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
 
                             //*************************************************************//
                             //Дата рождения
-                            DateTime birthDate = new DateTime();
-                            range = (Range)excelWorkSheet.Range["B" + i, "B" + i];
+                            DateTime birthDate;
+                            range = excelWorkSheet.Range["B" + i, "B" + i];
                             // A birth date that does not parse is passed as null to the duplicate
                             // check rather than DateTime.MinValue.
                             bool hasValue = DateTime.TryParse(range.Text.ToString(), out birthDate);
                             //*************************************************************//
 
-                            if (_gibddDeprivationDAO.IsNewDeprivation(fioText, hasValue ? birthDate : (DateTime?)null))
+                            if (gibddDeprivationDAO.IsNewDeprivation(fioText, hasValue ? birthDate : (DateTime?)null))
                             {
                                 // Created entities are only tracked by dataContext; nothing is
                                 // written until SaveChanges after the loop, so an exception in any
                                 // row discards the whole import.
-                                GibddDeprivation deprivation = _gibddDeprivationDAO.Create();
+                                GibddDeprivation deprivation = gibddDeprivationDAO.Create();
                                 //*************************************************************//
                                 //Дата вступления в силу
                                 DateTime dateFrom;
                                 range =
-                                    (Range)excelWorkSheet.Range["D" + i, "D" + i];
+                                    excelWorkSheet.Range["D" + i, "D" + i];
                                 // Date cells that fail to parse leave the property at its default
                                 // instead of aborting the row.
                                 if (DateTime.TryParse(range.Text.ToString(), out dateFrom))
                                     deprivation.ActivateDate = dateFrom;
                                 //*************************************************************//
                                 //Дата рождения
-                                range = (Range)excelWorkSheet.Range["B" + i, "B" + i];
+                                range = excelWorkSheet.Range["B" + i, "B" + i];
                                 if (DateTime.TryParse(range.Text.ToString(), out dateFrom))
                                     deprivation.BirthDate = dateFrom;
                                 //*************************************************************//
                                 //Номер приказа
-                                range = (Range)excelWorkSheet.Range["C" + i, "C" + i];
+                                range = excelWorkSheet.Range["C" + i, "C" + i];
                                 deprivation.CourtOrderNumber = range.Text.ToString();
                                 //*************************************************************//
                                 //Дата вручения
-                                range = (Range)excelWorkSheet.Range["E" + i, "E" + i];
+                                range = excelWorkSheet.Range["E" + i, "E" + i];
                                 if (DateTime.TryParse(range.Text.ToString(), out dateFrom))
                                     deprivation.DeliveryDate = dateFrom;
                                 //*************************************************************//
                                 //Дата окончания
-                                range = (Range)excelWorkSheet.Range["F" + i, "F" + i];
+                                range = excelWorkSheet.Range["F" + i, "F" + i];
                                 if (DateTime.TryParse(range.Text.ToString(), out dateFrom))
                                     deprivation.EndDate = dateFrom;
                                 //*************************************************************//
@@ -323,7 +317,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
 
                                 //*************************************************************//
                                 //Основание
-                                range = (Range)excelWorkSheet.Range["G" + i, "G" + i];
+                                range = excelWorkSheet.Range["G" + i, "G" + i];
                                 deprivation.Note = range.Text.ToString();
                                 //*************************************************************//
                             }

@@ -42,8 +42,8 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
         public IGibddDeprivationEditView _view;
         public Dictionary<string, int> TypeCase = new Dictionary<string, int>
                            {
-                               {"Административное наказание", 1},
-                               {"Уголовное наказание", 2}
+                               {"Административное наказание", PunishmentCaseTypeConsts.Administrative},
+                               {"Уголовное наказание", PunishmentCaseTypeConsts.CriminalCase}
                            };
         public GibddDeprivationEditViewModel(ExecuteType executeType, GibddDeprivation item, IGibddDeprivationEditView view) :
             base(executeType, item, view)
@@ -76,11 +76,11 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
             // empty. If it is empty, the record is treated as administrative.
             if (Model.PunishmentCaseType != null)
             {
-                foreach (var variable in TypeCase.Keys)
+                foreach (var caseTypeName in TypeCase.Keys)
                 {
-                    if (Model.PunishmentCaseType == TypeCase[variable])
+                    if (Model.PunishmentCaseType == TypeCase[caseTypeName])
                     {
-                        TypeCasePunishment = variable;
+                        TypeCasePunishment = caseTypeName;
                     }
                 }
             }
@@ -298,10 +298,10 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                     {
                         var personDAO = new PersonViewDAO(unitOfWork);
                         var persons = personDAO.GetPersonByFIOAndBirthdateAllInspectorates(Model.Firstname, Model.Surname, Model.Middlename, Model.BirthDate);
-                        var percounts = persons.Select(p => p.Number).ToList();
+                        var personNumbers = persons.Select(p => p.Number).ToList();
                         // With exactly one match, that person's active licence is offered. The
                         // name shown comes from the highest Version record.
-                        if (percounts.Count == 1)
+                        if (personNumbers.Count == 1)
                         {
                             certificate = new CommonCertificateOperationDAO(unitOfWork).GetActiveCertificateView(persons.FirstOrDefault().Number.Value, true);
                             if (certificate != null)
@@ -316,7 +316,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                             }
 
                         }
-                        else if (percounts.Count > 1)
+                        else if (personNumbers.Count > 1)
                         {
                             var str = "";
                             foreach (var p in persons)
@@ -336,7 +336,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                                 certList.Clear();
                             }
                         }
-                        else if (percounts.Count == 0)
+                        else if (personNumbers.Count == 0)
                         {
                             MdiManager.ShowMessage("Не найдено лицо по ФИО и дате рождения");
                         }
@@ -347,13 +347,13 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                     {
                         foreach (var certi in certList)
                         {
-                            var ssDAO1 = new StealingSpecialDocumentDAO(unitOfWork);
+                            var stealingSpecialDocumentDAO = new StealingSpecialDocumentDAO(unitOfWork);
                             // A licence that is already in the register is reported and skipped,
                             // so repeated saves do not create duplicates.
-                            var ss1 = ssDAO1.CheckAndGetSpecialDocument(7, certi.Serie, certi.Number);
-                            if (ss1 == null)
+                            var existing = stealingSpecialDocumentDAO.CheckAndGetSpecialDocument((int)Consts.PlatformSpecialDocumentTypeConsts.Utm, certi.Serie, certi.Number);
+                            if (existing == null)
                             {
-                                var ss = ssDAO1.Create();
+                                var ss = stealingSpecialDocumentDAO.Create();
                                 // The theft date falls back to today when the ruling has no date
                                 // of taking effect.
                                 ss.DateStealing = Model.ActivateDate.HasValue ? Model.ActivateDate : DateTime.Today;
@@ -420,13 +420,13 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                 var certificate = certificateDAO.GetActiveCertificateView(person.Number ?? -1, true);
                 if (certificate == null) return;
                 var inspectorateDAO = GetDAO<InspectorateDAO>();
-                var inspector = inspectorateDAO.GetById(certificate.Inspectorate_Id ?? -1);
+                var inspectorate = inspectorateDAO.GetById(certificate.Inspectorate_Id ?? -1);
                 Model.CertificateSerie = certificate.Serie;
                 Model.CertificateNumber = certificate.NumberText;
                 Model.CertificateIssueDate = certificate.DateIssued;
                 Model.CertificateCategories = certificate.Categories;
                 Model.CertificateSpecialNotes = certificate.SpecialNotes;
-                Model.CertificateIssuedBy = inspector?.LongPrintName;
+                Model.CertificateIssuedBy = inspectorate?.LongPrintName;
             }, WorkOnLinePersonTypeEnum.FromInspectorate);
         }
 

@@ -190,8 +190,8 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                 var dao = new GuardControlDAO(_context);
                 // The entity is reloaded through the same context so that Delete and SaveChanges
                 // act on a tracked object.
-                var someUIControlEntity = dao.GetById(SelectedItem.Id);
-                dao.Delete(someUIControlEntity);
+                var guardControl = dao.GetById(SelectedItem.Id);
+                dao.Delete(guardControl);
                 _context.SaveChanges();
                 // A full refresh follows, since the deleted id no longer exists to refresh by.
                 RefreshCollection();

@@ -81,7 +81,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                         importProgressBarForm.setProgressBar(((i - 1) * 100) / recordCount);
 
                         excelCell = excelSheet.Range["A" + i.ToString(), "A" + i.ToString()];
-                        var name = excelCell.Text.ToString();
+                        var recordNumber = excelCell.Text.ToString();
 
                         excelCell = excelSheet.Range["K" + i.ToString(), "K" + i.ToString()];
                         string grzNumber = excelCell.Text.ToString();
@@ -96,15 +96,15 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                             grzNumber = string.Format("{0} {1} {2}", grzNumber.Substring(0, 4), grzNumber.Substring(4, 2), grzNumber.Substring(6, 3));
 
                         excelCell = excelSheet.Range["F" + i.ToString(), "F" + i.ToString()];
-                        var category = excelCell.Text.ToString();
+                        var engineNumber = excelCell.Text.ToString();
 
                         excelCell = excelSheet.Range["E" + i.ToString(), "E" + i.ToString()];
-                        var carName = excelCell.Text.ToString();
+                        var workNumber = excelCell.Text.ToString();
 
                         //Пропускаем запись, если в базе уже есть машина с таким же ГРЗ номером, номером двигателя и заводским номером
                         if (dao.IsNewCar(grzNumber) == false &&
-                            dao.IsNewCarEngineNumber(category) == false &&
-                            dao.IsNewCarWorkNumber(carName) == false)
+                            dao.IsNewCarEngineNumber(engineNumber) == false &&
+                            dao.IsNewCarWorkNumber(workNumber) == false)
                             continue;
 
                         // A skipped row never reaches this point, so stealingCount counts only
@@ -166,7 +166,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                         {
                             // Throwing here aborts the whole import. SaveChanges has not run yet,
                             // so no row from this file is stored, including rows already prepared.
-                            throw new ApplicationException(string.Format("Не указана дата угона для записи №{0}", name));
+                            throw new ApplicationException(string.Format("Не указана дата угона для записи №{0}", recordNumber));
                         }
 
                         // Every imported row is assigned to the current inspectorate.

@@ -64,7 +64,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                         importProgressBarForm.setLabel("Запись " + (i - 1) + " из " + recordCount);
                         importProgressBarForm.setProgressBar(((i - 1) * 100) / recordCount);
 
-                        var name = cell("A", i);
+                        var recordNumber = cell("A", i);
 
                         //Приводим ГРЗ номер к виду "XXXX XX XX" или "XXXX XX XXX"
                         string grzNumber = cell("M", i).Replace(" ", "");
@@ -84,7 +84,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
 
                         DateTime dateStealing;
                         if (!DateTime.TryParse(cell("B", i), out dateStealing))
-                            throw new ApplicationException(string.Format("Не указана дата угона для записи №{0}", name == "" ? (i - 1).ToString() : name));
+                            throw new ApplicationException(string.Format("Не указана дата угона для записи №{0}", recordNumber == "" ? (i - 1).ToString() : recordNumber));
 
                         var stealing = dao.Create();
                         stealing.DateStealing = dateStealing;

@@ -109,8 +109,8 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
         /// <param name="executeType">Тип открываемого окна</param>
         /// <param name="view">Интерфейс окна</param>
         /// <param name="co">Транспортное средство</param>
-        /// <param name="PsnNumber">psnnumber из операции</param>
-        public StealingEditViewModel(ExecuteType executeType, IS.GTNExpert.Core.Data.Stealing item, IStealingEditView view, IS.GTNExpert.Core.Data.CarOperation co, Nullable<int> PsnNumber, string PsmSerie, Nullable<DateTime> PsmIssueDate, Nullable<int> SvrNumber, string SvrSerie, Nullable<DateTime> SvrIssueDate, string OwnershipNumber, string OwnershipIssued, Nullable<DateTime> OwnershipIssueDate, string GrzNumber, string GrzSerie, Nullable<int> GrzRegion, Nullable<DateTime> GrzIssueDate, string SvrIssued, string PsmIssued)
+        /// <param name="PsmNumber">psmnumber из операции</param>
+        public StealingEditViewModel(ExecuteType executeType, IS.GTNExpert.Core.Data.Stealing item, IStealingEditView view, IS.GTNExpert.Core.Data.CarOperation co, Nullable<int> PsmNumber, string PsmSerie, Nullable<DateTime> PsmIssueDate, Nullable<int> SvrNumber, string SvrSerie, Nullable<DateTime> SvrIssueDate, string OwnershipNumber, string OwnershipIssued, Nullable<DateTime> OwnershipIssueDate, string GrzNumber, string GrzSerie, Nullable<int> GrzRegion, Nullable<DateTime> GrzIssueDate, string SvrIssued, string PsmIssued)
             : base(executeType, item, view)
         {
             // Must come before any NotStandartGrz assignment below, because its setter calls the
@@ -136,7 +136,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                 if (PsmSerie != null)
                 {
                     Model.PsmIssueDate = PsmIssueDate;
-                    Model.PsmNumber = PsnNumber;
+                    Model.PsmNumber = PsmNumber;
                     Model.PsmSerie = PsmSerie;
                     Model.PsmIssued = PsmIssued;
                 }
@@ -176,7 +176,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                 // Pads the number to four digits and the region to two, e.g. number 12 and region
                 // 5 become "0012 <serie> 05"; a null region gives "00". An operation with no plate
                 // number leaves the plate empty.
-                Model.GrzNumber = GrzNumber == null ? null : string.Format("{0} {1} {2}", GrzNumber.ToString().PadLeft(4, '0'), GrzSerie, GrzRegion.ToString().PadLeft(2, '0'));
+                Model.GrzNumber = GrzNumber == null ? null : string.Format("{0} {1} {2}", GrzNumber.PadLeft(4, '0'), GrzSerie, GrzRegion.ToString().PadLeft(2, '0'));
 
                 Model.GrzDateRegistration = GrzIssueDate;
 

@@ -22,11 +22,11 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
         private void getImportTamplateGTN()
         {
             // Creates the import template document from its report template.
-            var path = Common.ViewModels.ReportHelper.CreateDocument(ReportTemplateConsts.StealingSpecialDocumentTemplate);
+            Common.ViewModels.ReportHelper.CreateDocument(ReportTemplateConsts.StealingSpecialDocumentTemplate);
         }
         private void getImportTamplateMSH()
         {
-            var path = Common.ViewModels.ReportHelper.CreateDocument(ReportTemplateConsts.StealingSpecialDocumentTemplateMSH);
+            Common.ViewModels.ReportHelper.CreateDocument(ReportTemplateConsts.StealingSpecialDocumentTemplateMSH);
         }
         #endregion//Import Тамплейт
 

@@ -41,17 +41,17 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
             _subtypeCollection = Client.GetSubtypeList();
             
             // The view is created over _subtypeCollection loaded just above.
-            SybtypeCollection = new ListCollectionView(_subtypeCollection);
+            SubtypeCollection = new ListCollectionView(_subtypeCollection);
             // Changing the current subtype reloads the full document list.
-            SybtypeCollection.CurrentChanged += new EventHandler(SybtypeCollection_CurrentChanged);
+            SubtypeCollection.CurrentChanged += new EventHandler(SubtypeCollection_CurrentChanged);
             
             RefreshCollection();
         }
 
-        public ListCollectionView SybtypeCollection { get; private set; } 
+        public ListCollectionView SubtypeCollection { get; private set; } 
         public List<Subtype> _subtypeCollection { get; private set; }
 
-        void SybtypeCollection_CurrentChanged(object sender, EventArgs e)
+        void SubtypeCollection_CurrentChanged(object sender, EventArgs e)
         { 
             RefreshCollection();
         }

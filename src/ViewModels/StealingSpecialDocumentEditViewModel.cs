@@ -250,7 +250,7 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
         /// </summary>
         public string CheckExists()
         {
-            var errorMessage = string.Empty;
+            var lost = string.Empty;
             var stolen = string.Empty;
 
             // One server call per number, so a wide range costs as many round trips. If EndNumber
@@ -264,13 +264,13 @@ namespace IS.GTNExpert.UI.Stealing.ViewModels
                 if (stealingSpecialDocument != null)
                 {
                     if (stealingSpecialDocument.IsLost)
-                        errorMessage += Model.Serie + " " + i.ToString().PadLeft(6, '0') + ",";
+                        lost += Model.Serie + " " + i.ToString().PadLeft(6, '0') + ",";
                     else
                         stolen += Model.Serie + " " + i.ToString().PadLeft(6, '0') + ",";
                 }
             }
 
-            return (errorMessage.Length > 0 ? "Данная спецпродукция уже находится с списке утерянных: " + errorMessage : "")
+            return (lost.Length > 0 ? "Данная спецпродукция уже находится с списке утерянных: " + lost : "")
                 + (stolen.Length > 0 ? "Данная спецпродукция уже находится с списке хищения: " + stolen : "");
         }
     }
