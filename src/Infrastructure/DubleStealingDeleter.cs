@@ -15,13 +15,12 @@ namespace IS.GTNExpert.UI.Stealing.Infrastructure
     {
         public static void DeleteDublStealing()
         {
-            var Dubl = new StealingDAO(new UnitOfWork()).GetDublicatQuantity();
-            if (YesDelete(Dubl, CreateMessage(Dubl)))
+            var countDubl = new StealingDAO(new UnitOfWork()).GetDublicatQuantity();
+            if (YesDelete(countDubl, CreateMessage(countDubl)))
             {
                 // A fresh unit of work is used for the delete, separate from the one that did the
                 // count.
-                var daoStealing = new StealingDAO(new UnitOfWork());
-                daoStealing.DeleteDublicateStealing();
+                new StealingDAO(new UnitOfWork()).DeleteDublicateStealing();
             }
         }
 

@@ -26,8 +26,7 @@ namespace IS.GTNExpert.UI.Stealing.Infrastructure
         {
             try
             {
-                StealingDAO dao = new StealingDAO(new UnitOfWork());
-                resultList = dao.GetStealingByCarOperation(carOperation);
+                resultList = new StealingDAO(new UnitOfWork()).GetStealingByCarOperation(carOperation);
             }
             catch (Exception ex)
             {
@@ -39,8 +38,7 @@ namespace IS.GTNExpert.UI.Stealing.Infrastructure
         {
             try
             {
-                StealingDAO dao = new StealingDAO(new UnitOfWork());
-                resultList = dao.GetStealingByCarView(carView, false);
+                resultList = new StealingDAO(new UnitOfWork()).GetStealingByCarView(carView, false);
             }
             catch (Exception ex)
             {
@@ -64,11 +62,11 @@ namespace IS.GTNExpert.UI.Stealing.Infrastructure
 
                 if (needToShowForm)
                 {
-                    Form mform = new MessageWinFormOkCancel(CreateMessage());
-                    mform.ShowDialog();
+                    Form form = new MessageWinFormOkCancel(CreateMessage());
+                    form.ShowDialog();
                     // The hits are cleared once shown, so a second call returns true.
                     resultList.Clear();
-                    if (mform.DialogResult == DialogResult.OK)
+                    if (form.DialogResult == DialogResult.OK)
                     {
                         return true;
                     }

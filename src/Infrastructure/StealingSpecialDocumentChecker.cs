@@ -122,20 +122,20 @@ namespace IS.GTNExpert.UI.Stealing.Infrastructure
             try
             {
                 StealingSpecialDocumentDAO dao = new StealingSpecialDocumentDAO(new UnitOfWork(false));
-                List<string> message = dao.GetStealingByCarView(carView);
+                List<string> messages = dao.GetStealingByCarView(carView);
 
                 if (!needToShowForm)
                 {                    
                     StealingSpecialDocumentList = dao.GetStealingSDByCarView(carView);                
                 }
 
-                if (message.Count == 0)
+                if (messages.Count == 0)
                 { 
                     return true; 
                 }
                 if (needToShowForm)
                 {
-                    System.Windows.Forms.Form form = new MessageWinFormOkCancel(CreateMessage(message));
+                    System.Windows.Forms.Form form = new MessageWinFormOkCancel(CreateMessage(messages));
                     form.ShowDialog();
                     resultList.Clear();
 

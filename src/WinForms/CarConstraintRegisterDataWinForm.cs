@@ -76,9 +76,9 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
                         }
                     }
                 }
-                catch (Exception ex_open)
+                catch (Exception ex)
                 {
-                    ShowMessage("Ошибка открытия файла " + ex_open.Message, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                    ShowMessage("Ошибка открытия файла " + ex.Message, MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 }
             }
             return null;
@@ -109,18 +109,18 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
         {
             get
             {
-                var returnCarConstraints = new List<CarConstraintRegister>();
+                var list = new List<CarConstraintRegister>();
                 // RowCount and GetVisibleRowHandle follow the grid's current filter and sort
                 // order, so the list holds only rows the user can see, in their displayed order.
                 for (int i = 0; i < gvData.RowCount; i++)
                 {
-                    var importCarConstraint =
+                    var carConstraint =
                         gvData.GetRow(gvData.GetVisibleRowHandle(i)) as CarConstraintRegister;
                     // Group rows return null from GetRow, so the list can contain null entries
                     // when the grid is grouped.
-                    returnCarConstraints.Add(importCarConstraint);
+                    list.Add(carConstraint);
                 }
-                return returnCarConstraints;
+                return list;
             }
         }
 

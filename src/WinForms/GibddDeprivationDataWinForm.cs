@@ -95,14 +95,14 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
         private void gvData_CellValueChanging(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
         {
             // Skips the edit when there is no current item in the view model's collection.
-            if (e.Column.FieldName == "IsDeleted" && e.Value != null && ((System.Windows.Data.CollectionView)(((IAbstractDataViewModel)this._viewModel).DataCollection)).CurrentItem != null)
+            if (e.Column.FieldName == "IsDeleted" && e.Value != null && _viewModel.DataCollection.CurrentItem != null)
             {
-                GibddDeprivationView o = this.gvData.GetRow(e.RowHandle) as GibddDeprivationView;
-                if (o != null)
+                GibddDeprivationView obj = this.gvData.GetRow(e.RowHandle) as GibddDeprivationView;
+                if (obj != null)
                 {
                     // Writes the checkbox value to the row object at once, before the grid commits
                     // the edit.
-                    o.IsDeleted = (bool)e.Value;
+                    obj.IsDeleted = (bool)e.Value;
                 }
             }
         }

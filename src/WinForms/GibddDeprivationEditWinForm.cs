@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using IS.GTNExpert.Core.Data;
+using IS.GTNExpert.Core.Data.Consts.Stealing;
 using IS.GTNExpert.Platform.Core.Data.Enum;
 using IS.GTNExpert.UI.Common.ViewModels;
 using IS.GTNExpert.UI.Common.WinControls;
@@ -125,7 +126,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
         /// </summary>
         public void SetViewByTypePunishment(int type)
         {
-            bool criminal = type == 2;
+            bool criminal = type == PunishmentCaseTypeConsts.CriminalCase;
             layout.CaptionOf(teCourtOrderNumber).Text = criminal ? "Номер приговора суда" : "Номер постановления";
             layout.CaptionOf(deActivateDate).Text = criminal ? "Дата вступления приговора в силу" : "Дата вступления в силу";
             layout.SetVisible(ceDeposited, !criminal);

@@ -64,7 +64,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
 
             IsPhysicalPerson = isPhysicalPerson;
 
-            SetVisivility( IsPhysicalPerson );
+            SetVisibility( IsPhysicalPerson );
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
                     _inn = person.Inn;
             }
 
-            SetVisivility( IsPhysicalPerson );
+            SetVisibility( IsPhysicalPerson );
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
         /// Присвоить видимоть полей формы
         /// </summary>
         /// <param name="isPhysicalPerson">Признак физического лица</param>
-        private void SetVisivility( bool isPhysicalPerson )
+        private void SetVisibility( bool isPhysicalPerson )
         {
             // Only the fields of the chosen person kind are marked mandatory, and the other group
             // is hidden so its fields cannot be filled.

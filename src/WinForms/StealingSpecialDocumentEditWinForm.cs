@@ -27,7 +27,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
 
         protected override IAbstractEditViewModel<StealingSpecialDocument> CreateEditViewModel(ExecuteType executeType, StealingSpecialDocument item, object[] properties)
         {
-            StealingSpecialDocument valItem = item;
+            StealingSpecialDocument passedItem = item;
 
             // On Create the view model gets a null item, and the passed item is loaded afterwards
             // through LoadModel, so its values act as a starting copy.
@@ -42,7 +42,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
             var viewModel = new StealingSpecialDocumentEditViewModel(executeType, item, this, commonCertificateOperation);
             if (executeType == ExecuteType.Create)
             {
-                viewModel.LoadModel(valItem);
+                viewModel.LoadModel(passedItem);
             }
 
             // Region names are added as plain strings because cbRegion binds its Text to the
@@ -72,9 +72,9 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
 
             // The series mask comes from the view model, not from the designer value, so the
             // allowed series format follows the view model's SubtypeMask; it is reapplied in
-            // PropertyChanged when IsPsmEAC changes.
+            // ViewModel_PropertyChanged when IsPsmEAC changes.
             this.teSerie.Properties.Mask.EditMask = viewModel.SubtypeMask;
-            viewModel.PropertyChanged += PropertyChanged;
+            viewModel.PropertyChanged += ViewModel_PropertyChanged;
             return viewModel;
         }
 
@@ -89,7 +89,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
                 liDateStealing.Text = "Дата хищения";
         }
                
-        private void PropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "IsPsmEAC")
                 teSerie.Properties.Mask.EditMask = ((StealingSpecialDocumentEditViewModel)this._viewModel).SubtypeMask;

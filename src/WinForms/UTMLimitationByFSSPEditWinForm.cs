@@ -358,7 +358,7 @@ namespace IS.GTNExpert.UI.Stealing.WinForms
             // 
             courtOrderNumberEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", modelBindingSource, "CourtOrderNumber", true));
             courtOrderNumberEdit.Location = new System.Drawing.Point(155, 36);
-            courtOrderNumberEdit.Name = "textEdit11";
+            courtOrderNumberEdit.Name = "courtOrderNumberEdit";
             courtOrderNumberEdit.Size = new System.Drawing.Size(205, 20);
             courtOrderNumberEdit.StyleController = layoutControl1;
             courtOrderNumberEdit.TabIndex = 50;
