@@ -1,4 +1,4 @@
--- Reference data that the code names or a job needs. Idempotent: fixed ids, ON CONFLICT DO NOTHING.
+-- Reference data that the code names or relies on. Idempotent: fixed ids, ON CONFLICT DO NOTHING.
 
 INSERT INTO region (id, name, code) VALUES
     (1, 'Московская область', 50)

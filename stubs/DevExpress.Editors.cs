@@ -689,8 +689,7 @@ namespace DevExpress.XtraEditors
                     Enabled = !IsEditorReadOnly,
                     FlatStyle = FlatStyle.Flat
                 };
-                var pressed = button;
-                b.Click += (s, e) => OnButtonPressed(pressed);
+                b.Click += (s, e) => OnButtonPressed(button);
                 _buttonControls.Add(b);
                 Controls.Add(b);
             }

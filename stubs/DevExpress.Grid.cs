@@ -189,7 +189,7 @@ namespace DevExpress.XtraGrid
             foreach (var column in shown)
             {
                 bool isBool = IsBool(rowType, column.FieldName);
-                DataGridViewColumn gridColumn = isBool ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                DataGridViewColumn gridColumn = isBool ? new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                 gridColumn.HeaderText = column.Caption;
                 gridColumn.Width = column.Width;
                 gridColumn.SortMode = DataGridViewColumnSortMode.NotSortable;

@@ -3,11 +3,11 @@
 // Microsoft.Win32.OpenFileDialog, which hands on to the WinForms dialog.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Globalization;
+using System.Linq;
 using System.IO;
 
 namespace System.Windows
@@ -63,7 +63,7 @@ namespace System.Windows.Data
 
         private void ReadItems()
         {
-            _items = _source as IList ?? new ArrayList(_source.Cast());
+            _items = _source as IList ?? new ArrayList(_source.Cast<object>().ToList());
         }
 
         public IEnumerable SourceCollection => _source;
@@ -154,17 +154,6 @@ namespace System.Windows.Data
         public ListCollectionView(IList list)
             : base(list)
         {
-        }
-    }
-
-    internal static class EnumerableExtensions
-    {
-        public static ICollection Cast(this IEnumerable source)
-        {
-            var list = new List<object>();
-            foreach (var item in source)
-                list.Add(item);
-            return list;
         }
     }
 }

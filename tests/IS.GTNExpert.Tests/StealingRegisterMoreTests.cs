@@ -45,7 +45,7 @@ namespace IS.GTNExpert.Tests
                 CollectionHelper.Refresh(ViewModel.DataCollection, rows.Cast<Stealing>());
         }
 
-        public List<Stealing> Rows { get { return ((IEnumerable)ViewModel.DataCollection.SourceCollection).OfType<Stealing>().ToList(); } }
+        public List<Stealing> Rows { get { return ViewModel.DataCollection.SourceCollection.OfType<Stealing>().ToList(); } }
 
         public List<Stealing> VisibleRows { get { return Rows.Where(Visible).ToList(); } }
     }

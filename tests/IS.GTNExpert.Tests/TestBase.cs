@@ -103,7 +103,7 @@ namespace IS.GTNExpert.Tests
 
         protected static List<T> Rows<T>(IAbstractDataViewModel viewModel)
         {
-            return ((IEnumerable)viewModel.DataCollection.SourceCollection).OfType<T>().ToList();
+            return viewModel.DataCollection.SourceCollection.OfType<T>().ToList();
         }
     }
 

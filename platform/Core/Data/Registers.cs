@@ -62,7 +62,7 @@ namespace IS.GTNExpert.Core.Data
         public Subtype Subtype
         {
             get { return _subtype; }
-            set { Set(ref _subtype, value); Subtype_Id = value != null ? value.Id : (long?)null; }
+            set { Set(ref _subtype, value); Subtype_Id = value?.Id; }
         }
         private long? _inspectorate_Id;
         public long? Inspectorate_Id { get { return _inspectorate_Id; } set { Set(ref _inspectorate_Id, value); } }

@@ -135,7 +135,7 @@ namespace IS.GTNExpert.DAL.Stealing
                 if (p.grz != "" && Normalize(s.GrzNumber).Replace(" ", "") == p.grz) matches.Add("ГРЗ");
                 return new StealingCarInfo
                 {
-                    Stealing_Id = s.Id, InspectorateCode = s.Inspectorate != null ? s.Inspectorate.Code : (int?)null,
+                    Stealing_Id = s.Id, InspectorateCode = s.Inspectorate?.Code,
                     DateStealing = s.DateStealing, Mark = s.Mark, CarName = s.CarName, GrzNumber = s.GrzNumber, VIN = s.VIN,
                     ReceptFrom = s.ReceptFrom, Matches = string.Join(", ", matches)
                 };

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -280,7 +279,7 @@ namespace IS.GTNExpert.UI.Common.ViewModels
             RefreshCollection();
             if (item == null)
                 return;
-            var row = ((IEnumerable)DataCollection.SourceCollection).OfType<TItem>().FirstOrDefault(x => x.Id == item.Id);
+            var row = DataCollection.SourceCollection.OfType<TItem>().FirstOrDefault(x => x.Id == item.Id);
             if (row != null)
                 DataCollection.MoveCurrentTo(row);
         }

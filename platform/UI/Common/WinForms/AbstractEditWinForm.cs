@@ -65,8 +65,7 @@ namespace IS.GTNExpert.UI.Common.WinForms
                 {
                     binding.Parse += parse;
                     binding.BindingComplete += complete;
-                    var b = binding;
-                    unhook += () => { b.Parse -= parse; b.BindingComplete -= complete; };
+                    unhook += () => { binding.Parse -= parse; binding.BindingComplete -= complete; };
                 }
             }
             return unhook;

@@ -24,7 +24,7 @@ namespace IS.GTNExpert.UI.NSI.WinForms.USMT
             if (document == null)
                 return;
             Model.StealingSpecialDocument_Id = document.Id;
-            Model.Subtype_Id = document.Subtype == null ? (long?)null : document.Subtype.Id;
+            Model.Subtype_Id = document.Subtype?.Id;
             Model.Serie = document.Serie;
             Model.StartNumber = document.StartNumber;
             Model.EndNumber = document.EndNumber;
