@@ -7,8 +7,8 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Globalization;
-using System.Linq;
 using System.IO;
+using System.Linq;
 
 namespace System.Windows
 {
